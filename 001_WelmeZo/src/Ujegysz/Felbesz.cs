@@ -1,0 +1,9 @@
+namespace WelmeZo.Ujegysz
+{
+    /// <summary>
+    /// Adds nothing to the base record.
+    /// </summary>
+    public class Felbesz : Ujegyke.Felbesz
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace WelmeZo.Ujegysz
+{
+    /// <summary>
+    /// Inherits all behaviour from the base generator unchanged.
+    /// </summary>
+    public class FelbeszDbfGenerator : Ujegyke.FelbeszDbfGenerator
+    {
+    }
+}
