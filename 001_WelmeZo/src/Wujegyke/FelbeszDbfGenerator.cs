@@ -216,7 +216,7 @@ namespace WelmeZo.Wujegyke
                             "@PU65ONELL, " +
                             "@ONREV)";
 
-            foreach (Ujegyke.Felbesz felbeszrec in list)
+            foreach (Felbesz felbeszrec in list)
             {
                 // The command text is set again inside the loop because the command first held the
                 // CREATE statement.

@@ -280,7 +280,7 @@ namespace WelmeZo.Wujegyke
 
             // The command text is reset on every row because the command first carried the CREATE
             // statement.
-            foreach (Ujegyke.Felkulb felkulbrec in list)
+            foreach (Felkulb felkulbrec in list)
             {
                 cmd.CommandText = strSQL;
 

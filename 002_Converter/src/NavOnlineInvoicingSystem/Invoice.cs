@@ -81,29 +81,29 @@ namespace Converter.NavOnlineInvoicingSystem
                     switch (invoiceDetail.paymentMethod)
                     {
                         case PaymentMethodType.TRANSFER:
-                            PaymentMethod = JfizmodValue.VirmanPenzforgalom;
+                            PaymentMethod = JfizmodValue.TRANSFER;
                             break;
 
                         case PaymentMethodType.CASH:
-                            PaymentMethod = JfizmodValue.Keszpenz;
+                            PaymentMethod = JfizmodValue.CASH;
                             break;
 
                         case PaymentMethodType.CARD:
-                            PaymentMethod = JfizmodValue.Kartyaval;
+                            PaymentMethod = JfizmodValue.CARD;
                             break;
 
                         case PaymentMethodType.VOUCHER:
-                            PaymentMethod = JfizmodValue.SzTV;
+                            PaymentMethod = JfizmodValue.VOUCHER;
                             break;
 
                         case PaymentMethodType.OTHER:
-                            PaymentMethod = JfizmodValue.EgyebEsetek;
+                            PaymentMethod = JfizmodValue.OTHER;
                             break;
                     }
                 }
                 else
                 {
-                    PaymentMethod = JfizmodValue.VirmanPenzforgalom;
+                    PaymentMethod = JfizmodValue.TRANSFER;
                 }
 
                 CurrencyCode = invoiceType.invoiceHead.invoiceDetail.currencyCode;
@@ -253,12 +253,12 @@ namespace Converter.NavOnlineInvoicingSystem
 
         public bool IsPaymentMethodCash
         {
-            get { return PaymentMethod == JfizmodValue.Keszpenz; }
+            get { return PaymentMethod == JfizmodValue.CASH; }
         }
 
         public bool IsPayMentMethodDeferredCashPayment
         {
-            get { return PaymentMethod == JfizmodValue.HaladékKésKeszpPénzfor; }
+            get { return PaymentMethod == JfizmodValue.DEFERRED_CASH_PAYMENT; }
         }
 
         /// <summary>
@@ -316,9 +316,9 @@ namespace Converter.NavOnlineInvoicingSystem
                         // The rate arrives as a fraction; 0.27 becomes "27". A kind not listed
                         // here leaves vatKey null and the dictionary lookup throws.
                         vatKey = Math.Round(decimal.Parse(summaryByVatRateType.vatRate.Item.ToString()) * 100, 0).ToString();
-                        // Only the 5 percent key is replaced by a shared constant; other
-                        // percentages stay as plain numbers.
-                        vatKey = vatKey == "5" ? GlobalString.PCT_5_VAT_KEY : vatKey;
+                        // The one-digit 5 and 7 percent keys are replaced by their zero-padded
+                        // constants; other percentages stay as plain numbers.
+                        vatKey = vatKey == "5" ? GlobalString.PCT_5_VAT_KEY : vatKey == "7" ? Configurations.PCT_07_VAT_KEY : vatKey;
                         break;
                 }
 

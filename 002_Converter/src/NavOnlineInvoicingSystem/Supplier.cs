@@ -86,7 +86,7 @@ namespace Converter.NavOnlineInvoicingSystem
 
 		// ----------------------------
 
-		private string CreateAdditionalAddressDetail(DetailedAddressType address)
+		internal static string CreateAdditionalAddressDetail(DetailedAddressType address)
 		{
 			// Joins the non-blank parts with single spaces, skipping the blank ones without
 			// leaving double spaces.
@@ -104,7 +104,7 @@ namespace Converter.NavOnlineInvoicingSystem
 		/// Gives taxpayerId-vatCode-countyCode, leaving out blank parts with their dash; e.g.
 		/// "12345678", "2", "41" becomes "12345678-2-41".
 		/// </summary>
-		private string CreateFormattedTaxNumber(TaxNumberType taxNumber)
+		internal static string CreateFormattedTaxNumber(TaxNumberType taxNumber)
 		{
 			return (string.IsNullOrWhiteSpace(taxNumber.taxpayerId) ? string.Empty : taxNumber.taxpayerId) +
 				   (string.IsNullOrWhiteSpace(taxNumber.vatCode) ? string.Empty : "-" + taxNumber.vatCode) +

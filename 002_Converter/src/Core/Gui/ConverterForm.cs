@@ -13,6 +13,7 @@ using Converter.Core.Models;
 using Converter.Invoice.View;
 using log4net;
 using log4net.Core;
+using WelmeZo;
 
 namespace Converter.Core.Gui
 {

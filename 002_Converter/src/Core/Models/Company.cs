@@ -1,5 +1,6 @@
 using Converter.Core.Gui;
 using System.IO;
+using WelmeZo;
 
 namespace Converter.Core.Models
 {

@@ -5,6 +5,7 @@ using System.Data.SqlServerCe;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using WelmeZo;
 
 namespace Converter.Core.Models
 {

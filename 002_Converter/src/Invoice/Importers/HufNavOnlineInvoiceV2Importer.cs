@@ -1,4 +1,5 @@
 using Converter.Common;
+using Converter.Core.Schemes;
 using Converter.Invoice.NavOnlineXml_V2_0;
 using log4net;
 using System;

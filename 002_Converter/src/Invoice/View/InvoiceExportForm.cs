@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Converter.Invoice.Logic;
 using System.Data;
+using WelmeZo;
 
 namespace Converter.Invoice.View
 {

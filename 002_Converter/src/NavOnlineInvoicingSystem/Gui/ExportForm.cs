@@ -26,7 +26,7 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
         private readonly List<Felnf> felnfList = new List<Felnf>();
         private readonly List<Felnt> felntList = new List<Felnt>();
         private readonly Regex analyticsStartingNumberRegex = new Regex("^[1-9][0-9]*$");
-        private readonly Regex journalValidatingRegex = new Regex(@"[A-Z0-9]{1}");
+        private readonly Regex journalValidatingRegex = new Regex(@"^[A-Z0-9]$");
         private List<Control> validatableControls;
 
         public ExportForm(List<Invoice> invoices, Core.Models.Company company, Dictionary<string, int> numbers)
@@ -421,15 +421,15 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             FelszallBuilder builder;
             if (company.UseUjegyke)
             {
-                builder = new FelszallBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
+                builder = new FelszallBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
             }
             else if (company.UseWujegyke)
             {
-                builder = new FelszallBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
+                builder = new FelszallBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
             }
             else
             {
-                builder = new FelszallBuilder(WelmeZo.AccountingSoftwareType.Cashbook);
+                builder = new FelszallBuilder(WelmeZo.AccountingSoftwareType.UJEGYSZ);
             }
             // Hyphens are stripped from the tax number, e.g. 12345678-1-42 becomes 12345678142.
             var felszallItem = builder
@@ -441,8 +441,8 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
                 .WithAdoszam(invoice.Supplier.FormattedTaxNumber.Replace("-", ""))
                 .WithEuadosz(invoice.Supplier.CommunityVatNumber)
                 .WithEsehany(8)
-                .WithEsemnap(WelmeZo.EsemnapValue.Naptari)
-                .WithJfizmod(WelmeZo.JfizmodValue.Atutalas)
+                .WithEsemnap(WelmeZo.EsemnapValue.N)
+                .WithJfizmod(WelmeZo.JfizmodValue.TRANSFER)
                 .WithKatasceg(invoice.SmallBusinessIndicator)
                 .WithPzforg(invoice.CashAccountingIndicator)
                 .WithFokszam(invoice.Supplier.SuppliersGLA)
@@ -461,15 +461,15 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             FelbeszBuilder builder;
             if (company.UseUjegyke)
             {
-                builder = new FelbeszBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
+                builder = new FelbeszBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
             }
             else if (company.UseWujegyke)
             {
-                builder = new FelbeszBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
+                builder = new FelbeszBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
             }
             else
             {
-                builder = new FelbeszBuilder(WelmeZo.AccountingSoftwareType.Cashbook);
+                builder = new FelbeszBuilder(WelmeZo.AccountingSoftwareType.UJEGYSZ);
             }
             string azon;
             // Example: gross amount 12700 and currency code "HUF" give "12700 HUF".
@@ -601,11 +601,11 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             FelkulbBuilder builder;
             if (company.UseUjegyke)
             {
-                builder = new FelkulbBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
+                builder = new FelkulbBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
             }
             else
             {
-                builder = new FelkulbBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
+                builder = new FelkulbBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
             }
 
             var felkulbItem = builder
@@ -623,7 +623,7 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
                 .WithPenznem(invoice.CurrencyCode)
                 .WithArfolyam(invoice.ExchangeRate)
                 .WithArfegys(1)
-                .WithEzbelf(WelmeZo.EzbelfValue.NemBelfoldi)
+                .WithEzbelf(WelmeZo.EzbelfValue.X)
                 .WithAfakod1(items.Length > 0 ? items.ElementAt(0).VatKey : string.Empty)
                 .WithAfakod2(items.Length > 1 ? items.ElementAt(1).VatKey : string.Empty)
                 .WithAfakod3(items.Length > 2 ? items.ElementAt(2).VatKey : string.Empty)
@@ -668,11 +668,11 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             FelnfBuilder builder;
             if (company.UseUjegyke)
             {
-                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
+                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
             }
             else
             {
-                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
+                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
             }
 
             // Nfkatas is set only for small-business invoices with no analytics items, and only in
@@ -709,11 +709,11 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
                 FelntBuilder builder;
                 if (company.UseUjegyke)
                 {
-                    builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
+                    builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
                 }
                 else
                 {
-                    builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
+                    builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
                 }
 
                 // Amounts are rounded to whole units half away from zero: 10.5 becomes 11 and
@@ -722,7 +722,7 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
                 var felntItem = builder
                     .WithNaplo(journal)
                     .WithSorszam(string.Format("{0}", journalNumber))
-                    .WithTk(transactionLine.TK == Core.Enums.Tk.Debit ? WelmeZo.TkValue.Debit : WelmeZo.TkValue.Credit)
+                    .WithTk(transactionLine.TK == TKType.T ? WelmeZo.TkValue.T : WelmeZo.TkValue.K)
                     .WithFokszam(transactionLine.GeneralLedgerAccount)
                     .WithOssz(Math.Round(transactionLine.Amount, MidpointRounding.AwayFromZero))
                     .WithAlapafa(invoice.CashAccountingIndicator ? string.Empty : transactionLine.VatDirection)
@@ -740,11 +740,11 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             FelnfBuilder builder;
             if (company.UseUjegyke)
             {
-                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
+                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
             }
             else
             {
-                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
+                builder = new FelnfBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
             }
 
             var felnfItem = builder
@@ -770,13 +770,13 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             FelntBuilder builder;
             if (company.UseUjegyke)
             {
-                builderTmp = new FelntBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
-                builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.Ujegyke);
+                builderTmp = new FelntBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
+                builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.UJEGYKE);
             }
             else
             {
-                builderTmp = new FelntBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
-                builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.Wujegyke);
+                builderTmp = new FelntBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
+                builder = new FelntBuilder(WelmeZo.AccountingSoftwareType.WUJEGYKE);
             }
 
             // Requires at least one general ledger transaction line; an empty list throws
@@ -786,12 +786,12 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             // flips it back, so that row lands on the same side as the first line. The second row
             // books tmpTK on the first line's account. Both rows carry the gross HUF amount, so
             // the pair balances.
-            WelmeZo.TkValue tmpTK = invoice.AccountAssigment.GeneralLedgerTransactionLines[0].TK == Core.Enums.Tk.Debit ? WelmeZo.TkValue.Credit : WelmeZo.TkValue.Debit;
+            WelmeZo.TkValue tmpTK = invoice.AccountAssigment.GeneralLedgerTransactionLines[0].TK == TKType.T ? WelmeZo.TkValue.K : WelmeZo.TkValue.T;
 
             var felntTmpItem = builderTmp
                .WithNaplo(journal)
                .WithSorszam(string.Format("{0}", journalNumber))
-               .WithTk(tmpTK == WelmeZo.TkValue.Debit ? WelmeZo.TkValue.Credit : WelmeZo.TkValue.Debit)
+               .WithTk(tmpTK == WelmeZo.TkValue.T ? WelmeZo.TkValue.K : WelmeZo.TkValue.T)
                .WithFokszam(company.CashGLA)
                .WithOssz(invoice.Analytics.GrossAmountHuf)
                .WithAlapafa(string.Empty)

@@ -197,6 +197,24 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             }
         }
 
+        /// <summary>
+        /// An aggregate invoice has the same head, lines and summary as a normal one, so it uses
+        /// the normal template.
+        /// </summary>
+        private void ShowAggregateInvoiceReport(Invoice invoice)
+        {
+            ShowNormalInvoiceReport(invoice);
+        }
+
+        /// <summary>
+        /// Uses the normal template as well. Simplified lines carry no net amount or VAT rate, so
+        /// those fields stay empty.
+        /// </summary>
+        private void ShowSimplifiedInvoiceReport(Invoice invoice)
+        {
+            ShowNormalInvoiceReport(invoice);
+        }
+
         private void AddColumnsInvoiceHeadDataTable(DataTable dt)
         {
             dt.Columns.Add(SUPPLIER_NAME_COLUMN_NAME);

@@ -1,0 +1,9 @@
+namespace Converter.Common
+{
+    public enum ProgramVersion
+    {
+        FREE,
+        STANDARD,
+        PLUS
+    }
+}

@@ -1,0 +1,7 @@
+namespace Converter.Invoice
+{
+    public class CurrencyInvoice : Invoice
+    {
+        public string CurrencyInvoiceType { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Converter.NavOnlineInvoicingSystem
+{
+    public enum FSInvoiceCategory
+    {
+        NORMAL,
+        SIMPLIFIED,
+        AGGREGATE
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for TX Text Control .NET for Windows Forms: the enumerations the invoice viewer uses.
+namespace TXTextControl
+{
+    public enum ApplicationFieldFormat
+    {
+        None,
+        MSWord
+    }
+
+    public enum EditMode
+    {
+        Edit,
+        ProtectedForm
+    }
+
+    public enum BinaryStreamType
+    {
+        WordprocessingML
+    }
+
+    public enum StreamType
+    {
+        AdobePDF
+    }
+}
