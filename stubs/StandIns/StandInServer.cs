@@ -21,6 +21,7 @@ namespace StandIns
                 { "/licence", context => Answer(context, HttpStatusCode.Forbidden, "Az aktiváló kód nem szerepel a licensz nyilvántartásban.") },
                 { "/version", context => Answer(context, HttpStatusCode.OK, version) },
             };
+            NavOnlineInvoicingService.AddRoutes(routes);
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             new Thread(Listen) { IsBackground = true }.Start();

@@ -5,7 +5,7 @@ namespace Converter.Core
 {
     public class Configurations
     {
-        public static readonly string BASE_URL = Program.CONNECT_NAV_ONLINE_TEST_SYSTEM ? "https://api-test.onlineszamla.nav.gov.hu/" : "https://api.onlineszamla.nav.gov.hu/";
+        public static readonly string BASE_URL = System.Configuration.ConfigurationManager.AppSettings["NavOnlineBaseUrl"] ?? (Program.CONNECT_NAV_ONLINE_TEST_SYSTEM ? "https://api-test.onlineszamla.nav.gov.hu/" : "https://api.onlineszamla.nav.gov.hu/");
         public static readonly string TOKEN_EXCHANGE_RESOURCE = "invoiceService/v2/tokenExchange";
         public static readonly string QUERY_INVOICE_DIGEST_RESOURCE = "invoiceService/v2/queryInvoiceDigest";
         public static readonly string QUERY_INVOICE_DATA_RESOURCE = "invoiceService/v2/queryInvoiceData";

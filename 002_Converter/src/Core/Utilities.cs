@@ -90,6 +90,13 @@ namespace Converter.Core
             return ReadDbf(connectionString, sql);
         }
 
+        public static DataTable ReadKiszDbf(string path, AccountingSoftwareType softwareType)
+        {
+            var connectionString = GetConnectionString(path, softwareType);
+            var sql = "SELECT * FROM kisz";
+            return ReadDbf(connectionString, sql);
+        }
+
         /// <summary>
         /// Mappa zippelése fájlba
         /// </summary>

@@ -31,7 +31,7 @@ namespace Converter.Common.View
             dgvCompanies.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             dgvCompanies.AutoGenerateColumns = false;
             AddColumn(nameof(Company.Id), "Azonosító");
-            AddColumn(nameof(Company.Name), "Név");
+            AddColumn(nameof(Company.Name), "Név").FillWeight = 300;
             AddColumn(nameof(Company.TaxNumber), "Adószám");
             AddColumn(nameof(Company.AccountingSoftware), "Könyvelő program");
             AddColumn(nameof(Company.IdInAccountingSoftware), "Cégkód");
@@ -62,9 +62,11 @@ namespace Converter.Common.View
             return null;
         }
 
-        private void AddColumn(string property, string header)
+        private DataGridViewColumn AddColumn(string property, string header)
         {
-            dgvCompanies.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = property, HeaderText = header });
+            var column = new DataGridViewTextBoxColumn { DataPropertyName = property, HeaderText = header };
+            dgvCompanies.Columns.Add(column);
+            return column;
         }
 
         private static Button CreateButton(string text, EventHandler click)

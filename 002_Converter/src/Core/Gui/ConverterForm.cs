@@ -98,10 +98,10 @@ namespace Converter.Core.Gui
                 tableLayoutPanel.DoubleBuffered(true);
                 llblVersion.Text = "Verzió: " + Program.versionNumber;
                 lblRegisteredUser.Text = "Regisztrált felhasználó: " + Program.programOwner.Name;
-                Text += " " + Program.YEAR;
                 // Hidden here; SetFormText shows it again only for the FREE tier.
                 tsmiRegistration.Visible = false;
                 SetFormText();
+                Text += " " + Program.YEAR;
 
                 var globalSettingsDataTable = Common.Database.GetSettings();
                 Program.globalSettings.UpdateSettings(globalSettingsDataTable);
@@ -426,7 +426,7 @@ namespace Converter.Core.Gui
                 }
 
                 var invoiceImportUserControl = new InvoiceImportUserControl(tsmiNavOnlineSzamlaXmlImportV1_1.Text, this);
-                var invoiceImportController = new HufNavOnlineInvoiceV1_1ImportController(invoiceImportUserControl, GlobalStrings.XML_FILE_FILTER);
+                var invoiceImportController = new Invoice.Controller.HufNavOnlineInvoiceV1_1ImportController(invoiceImportUserControl, GlobalStrings.XML_FILE_FILTER);
                 invoiceImportUserControl.SetController(invoiceImportController);
                 ShowUserControl(tsmiNavOnlineSzamlaXmlImportV1_1, invoiceImportUserControl);
             }

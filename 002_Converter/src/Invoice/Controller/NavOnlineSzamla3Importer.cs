@@ -1,6 +1,5 @@
 using Converter.Common;
 using Converter.Invoice.Importers;
-using Converter.Invoice.TXDocumentServer.Invoice;
 using System;
 using System.Data;
 using System.Linq;
@@ -84,7 +83,7 @@ namespace Converter.Invoice.Controller
                             break;
                         }
 
-                        Invoice.Invoice invoice = CreateInvoice(invoiceType, invoiceData.invoiceNumber, invoiceData.invoiceIssueDate);
+                        Invoice invoice = CreateInvoice(invoiceType, invoiceData.invoiceNumber, invoiceData.invoiceIssueDate);
                         FillInvoiceDataTable(invoice);
 
                         invoiceCount++;
@@ -95,19 +94,14 @@ namespace Converter.Invoice.Controller
             // Sorts by the numeric part after the last hyphen, so "ABC-2024-10" comes after
             // "ABC-2024-9". Every kept invoice number must end in an integer after its last
             // hyphen, otherwise int.Parse throws and the whole import fails.
-            var newTable = from row in importDataTable.AsEnumerable()
-                           orderby int.Parse(row.Field<string>("Szamlasorszam").Split('-').Last())
-                           select row;
-            // The sorted rows are copied into a new table, so the field now points to a plain
-            // DataTable built from the view.
-            importDataTable = newTable.AsDataView().ToTable();
-
-            return importDataTable;
+            // The sorted rows are copied into a new table, so the field now points to a new
+            // table.
+            return SortByInvoiceNumber();
         }
 
-        private Invoice.Invoice CreateInvoice(NavOnlineSzamlaSema3.InvoiceType invoiceType, string invoiceNumber, DateTime issueDate)
+        private Invoice CreateInvoice(NavOnlineSzamlaSema3.InvoiceType invoiceType, string invoiceNumber, DateTime issueDate)
         {
-            Invoice.Invoice invoice = new Invoice.Invoice();
+            Invoice invoice = new Invoice();
 
             invoice.InvoiceNumber = invoiceNumber;
             invoice.IsAdvance = false;
@@ -235,7 +229,7 @@ namespace Converter.Invoice.Controller
             return invoice;
         }
 
-        private void ModifyOrAddVatRow(string vatRate, NavOnlineSzamlaSema3.SummaryByVatRateType item, Invoice.Invoice invoice)
+        private void ModifyOrAddVatRow(string vatRate, NavOnlineSzamlaSema3.SummaryByVatRateType item, Invoice invoice)
         {
             // Several summary lines can map to the same rate key, for example two different
             // non-standard rates both falling to 0%, so amounts are summed rather than replacing
@@ -262,7 +256,7 @@ namespace Converter.Invoice.Controller
             }
         }
 
-        private void SetPaymentMethod(NavOnlineSzamlaSema3.InvoiceType invoiceType, Invoice.Invoice invoice)
+        private void SetPaymentMethod(NavOnlineSzamlaSema3.InvoiceType invoiceType, Invoice invoice)
         {
             // Any payment method not listed here, or an unspecified one, gets the generic "other"
             // label.

@@ -77,11 +77,9 @@ namespace Converter.Invoice.Importers
             // Rows are ordered by the number after the last '-' in the invoice number, e.g.
             // "ABC-2020-0012" sorts as 12. A number with no '-' is parsed whole, and a non-numeric
             // tail makes int.Parse throw.
-            var sortedData = importDataTable.AsEnumerable().OrderBy(row => int.Parse(row.Field<string>(GlobalStrings.INVOICE_NUMBER_COLUMN_NAME).Split('-').Last()));
             // The sorted copy replaces importDataTable, so a caller holding the previous table
             // reference does not see the order.
-            importDataTable = sortedData.AsDataView().ToTable();
-            return importDataTable;
+            return SortByInvoiceNumber();
         }
 
         private Invoice CreateInvoice(InvoiceType invoiceType, string invoiceNumber, DateTime issueDate)
