@@ -62,7 +62,7 @@ namespace System.Data.OleDb
                 offset += field.Width;
             }
 
-            using (var writer = new BinaryWriter(File.Create(Path.Combine(folder, table.ToUpperInvariant() + ".DBF"))))
+            using (var writer = new BinaryWriter(File.Create(Path.Combine(folder, table.ToLowerInvariant() + ".dbf"))))
             {
                 writer.Write((byte)0x03);
                 WriteDateAndCount(writer, 0);

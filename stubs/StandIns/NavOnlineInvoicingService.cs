@@ -1,7 +1,7 @@
 // Stand-in for the NAV online invoicing service (Online Számla API 2.0): token exchange, invoice digest
-// and invoice data, answered from the InvoiceData XML files of the nav-invoices folder. The technical
-// users are in its users.csv (taxpayer id;login;password;XML signing key); every request's login,
-// SHA-512 password hash and SHA3-512 request signature are checked as the service does.
+// and invoice data (always gzip-compressed), answered from the InvoiceData XML files of the nav-invoices
+// folder. The technical users are in its users.csv (taxpayer id;login;password;XML signing key); every
+// request's login, SHA-512 password hash and SHA3-512 request signature are checked as the service does.
 using System;
 using System.Collections.Generic;
 using System.IO;

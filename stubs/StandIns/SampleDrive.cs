@@ -54,7 +54,7 @@ namespace StandIns
         private static void WriteTable(string folder, string table, string columns, params string[][] rows)
         {
             Directory.CreateDirectory(folder);
-            File.Delete(Path.Combine(folder, table.ToUpperInvariant() + ".DBF"));
+            File.Delete(Path.Combine(folder, table + ".dbf"));
             var names = columns.Split(',').Select(column => column.Trim().Split(' ')[0]).ToArray();
             using (var conn = new OleDbConnection("Data Source=" + folder))
             {

@@ -1,3 +1,4 @@
+using Converter.Invoice.Controller;
 using Converter.Invoice.Importers;
 using System;
 using System.Collections.Generic;
@@ -16,7 +17,7 @@ namespace Converter.Tests.Import
         private static readonly DateTime yearStart = new DateTime(2026, 1, 1);
         private static readonly DateTime yearEnd = new DateTime(2026, 12, 31);
 
-        internal static string Sample(string name, [CallerFilePath] string path = "") => Path.Combine(Path.GetDirectoryName(path), name);
+        private static string Sample(string name, [CallerFilePath] string path = "") => Path.Combine(Path.GetDirectoryName(path), name);
 
         private static DataTable Import(InvoiceImporter importer)
         {
@@ -86,7 +87,7 @@ namespace Converter.Tests.Import
         [Fact]
         public void OnlineInvoiceV3_0ImporterListsTheInvoice()
         {
-            DataRow row = Assert.Single(Import(new Converter.Invoice.Controller.NavOnlineSzamla3Importer(Sample("online30.xml"), yearStart, yearEnd, false)).AsEnumerable());
+            DataRow row = Assert.Single(Import(new NavOnlineSzamla3Importer(Sample("online30.xml"), yearStart, yearEnd, false)).AsEnumerable());
 
             Assert.Equal("V3-2026-3", row[INVOICE_NUMBER_COLUMN_NAME]);
             Assert.Equal(100m, row[PCT_5_VAT_VALUE_COLUMN_NAME]);

@@ -18,6 +18,7 @@ namespace Converter.Invoice.Importers
     /// </summary>
     public class HufSzamlazzHuImporter : InvoiceImporter
     {
+        private static readonly CultureInfo hungarian = CultureInfo.GetCultureInfo("hu-HU");
         private List<CsvLine> lines;
 
         /// <summary>
@@ -81,7 +82,7 @@ namespace Converter.Invoice.Importers
 
         public override void ReadImportFile()
         {
-            CsvConfiguration configuration = new CsvConfiguration(CultureInfo.GetCultureInfo("hu-HU")) { Delimiter = ";" };
+            CsvConfiguration configuration = new CsvConfiguration(hungarian) { Delimiter = ";" };
             using (StreamReader reader = new StreamReader(fileName))
             using (CsvReader csv = new CsvReader(reader, configuration))
             {
@@ -131,7 +132,7 @@ namespace Converter.Invoice.Importers
             foreach (CsvLine line in invoiceLines)
             {
                 // Rates that are not a percentage go to the 0% row.
-                bool isPercentage = decimal.TryParse(line.VatRate.TrimEnd('%', ' '), NumberStyles.Number, CultureInfo.GetCultureInfo("hu-HU"), out decimal vatRate);
+                bool isPercentage = decimal.TryParse(line.VatRate.TrimEnd('%', ' '), NumberStyles.Number, hungarian, out decimal vatRate);
                 AddToVatRow(invoice, isPercentage ? GetVatRate(vatRate / 100) : GlobalStrings.PCT_0_VAT_RATE, line.NetPrice, line.VatValue, line.GrossPrice);
             }
 
