@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using WelmeZo.Ujegyke;
 
 namespace Converter.Invoice.Logic
 {
@@ -7,12 +8,13 @@ namespace Converter.Invoice.Logic
     /// </summary>
     public class GeneraltFeladas
     {
-        public List<object> FelvevoList { get; } = new List<object>();
-        public List<object> WFelvevoLista { get; } = new List<object>();
-        public List<object> FelkiszLista { get; } = new List<object>();
-        public List<WelmeZo.Ujegyke.Felnf> FelnfLista { get; } = new List<WelmeZo.Ujegyke.Felnf>();
-        public List<WelmeZo.Wujegyke.Felnf> WFelnfLista { get; } = new List<WelmeZo.Wujegyke.Felnf>();
-        public List<object> FelfokList { get; } = new List<object>();
+        public List<Felvevo> FelvevoList { get; } = new List<Felvevo>();
+        public List<Felvevo> WFelvevoLista { get; } = new List<Felvevo>();
+        public List<Felkisz> FelkiszLista { get; } = new List<Felkisz>();
+        public List<Felnf> FelnfLista { get; } = new List<Felnf>();
+        public List<Felnf> WFelnfLista { get; } = new List<Felnf>();
+        public List<Felnt> FelntLista { get; } = new List<Felnt>();
+        public List<Felfok> FelfokList { get; } = new List<Felfok>();
 
         /// <summary>
         /// Empties every list.
@@ -24,6 +26,7 @@ namespace Converter.Invoice.Logic
             FelkiszLista.Clear();
             FelnfLista.Clear();
             WFelnfLista.Clear();
+            FelntLista.Clear();
             FelfokList.Clear();
         }
     }

@@ -54,7 +54,6 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
 
             dgvInvoices.AddColumns();
             dgvInvoices.SelectionChanged += (s, e) => { if (!updatingInvoiceRows) ShowSelectedInvoice(); };
-            dgvInvoices.CurrentCellDirtyStateChanged += (s, e) => dgvInvoices.CommitEdit(DataGridViewDataErrorContexts.Commit);
             dgvInvoices.CellValueChanged += DgvInvoices_CellValueChanged;
             dgvInvoices.CellContentClick += DgvInvoices_CellContentClick;
             dgvAnalytics.AddColumns();
@@ -153,13 +152,18 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             {
                 invoice.Skipped = (bool)value;
             }
-            else if (dgvInvoices.Columns[e.ColumnIndex].Name == dgvInvoices.InvoiceType2ColumnName)
+            // Mono's combo box may commit an empty choice, which changes nothing.
+            else if (dgvInvoices.Columns[e.ColumnIndex].Name == dgvInvoices.InvoiceType2ColumnName && Enum.TryParse((string)value, out SalesType salesType))
             {
                 // The collectors depend on the sales type, so the analytics is made again.
-                invoice.SalesType = (SalesType)Enum.Parse(typeof(SalesType), (string)value);
+                invoice.SalesType = salesType;
                 invoice.Analytics.AnalyticsItems.Clear();
                 invoice.Analytics.RoundingAmount = 0;
                 invoice.Analytics.GenerateAnalyticsItems();
+            }
+            else
+            {
+                return;
             }
             ShowSelectedInvoice();
             BeginInvoke(new Action(RefreshInvoiceRows));
@@ -167,6 +171,11 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
 
         private void DgvInvoices_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A tick is committed at once, not only when the cell is left.
+            if (e.RowIndex >= 0 && dgvInvoices.Columns[e.ColumnIndex].Name == "SKIP_INVOICE")
+            {
+                dgvInvoices.EndEdit();
+            }
             if (e.RowIndex < 0 || dgvInvoices.Columns[e.ColumnIndex].Name != "PDF_SHOW")
             {
                 return;
