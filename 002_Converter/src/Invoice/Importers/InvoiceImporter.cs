@@ -55,7 +55,7 @@ namespace Converter.Invoice.Importers
         protected DataTable SortByInvoiceNumber()
         {
             DataTable sortedTable = importDataTable.Clone();
-            foreach (DataRow row in importDataTable.AsEnumerable().OrderBy(row => int.Parse(row.Field<string>(GlobalStrings.INVOICE_NUMBER_COLUMN_NAME).Split('-').Last())))
+            foreach (DataRow row in importDataTable.AsEnumerable().OrderBy(invoiceRow => int.Parse(invoiceRow.Field<string>(GlobalStrings.INVOICE_NUMBER_COLUMN_NAME).Split('-').Last())))
             {
                 sortedTable.ImportRow(row);
             }
