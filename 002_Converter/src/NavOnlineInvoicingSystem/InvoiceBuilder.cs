@@ -74,6 +74,11 @@ namespace Converter.NavOnlineInvoicingSystem
             }
 
             invoice.Analytics.GenerateAnalyticsItems();
+            // A cash invoice booked only in the cash journal is paid from the cash desk, not by the supplier account.
+            if (company.IsCashInvoiceAddToOnlyToCashJournalAccounting && invoice.IsPaymentMethodCash && invoice.Analytics.AnalyticsItems.Count == 0)
+            {
+                lines[0].GeneralLedgerAccount = company.CashGLA;
+            }
             return invoice;
         }
     }

@@ -39,7 +39,7 @@ namespace Converter.Tests.NavOnline
             {
                 TaxNumber = "12345678243", AccountingSoftware = AccountingSoftwareType.UJEGYKE, Drive = drive, IdInAccountingSoftware = "001",
                 DomesticSuppliersInHufGLA = "4541", DomesticSuppliersInForeignCurrencyGLA = "4543", DeductibleVatOfDomesticServicesGLA = "46611",
-                RoundingDefferenceGLA = "8699", CashInvoiceAccountingMethod = cashInvoiceAccountingMethod
+                RoundingDefferenceGLA = "8699", CashGLA = "3811", CashInvoiceAccountingMethod = cashInvoiceAccountingMethod
             };
             var builder = new InvoiceBuilder(company, Utilities.ReadSzallDbf(company.CompanyDirectoryPath, company.AccountingSoftware),
                 Utilities.ReadNfDbf(company.CompanyDirectoryPath, company.AccountingSoftware));
@@ -100,6 +100,7 @@ namespace Converter.Tests.NavOnline
 
             Assert.Empty(invoice.Analytics.AnalyticsItems);
             Assert.Equal(0m, invoice.AccountAssigment.Balance);
+            Assert.Equal("3811", invoice.AccountAssigment.GeneralLedgerTransactionLines[0].GeneralLedgerAccount);
         }
     }
 }

@@ -30,17 +30,19 @@ namespace Converter.Invoice.Logic
         public const string EU_SERVICE_DELIVERY_CURRENCY_INVOICE_TYPE = "Közösségi szolgáltatásnyújtás";
         public const string EXPORT_SALES_CURRENCY_INVOICE_TYPE = "Export termékértékesítés";
         public const string EXPORT_SERVICE_DELIVERY_CURRENCY_INVOICE_TYPE = "Export szolgáltatásnyújtás";
+        public static readonly string[] CURRENCY_INVOICE_TYPES = { DOMESTIC_CURRENCY_INVOICE_TYPE, EU_SALES_CURRENCY_INVOICE_TYPE,
+            EU_SERVICE_DELIVERY_CURRENCY_INVOICE_TYPE, EXPORT_SALES_CURRENCY_INVOICE_TYPE, EXPORT_SERVICE_DELIVERY_CURRENCY_INVOICE_TYPE };
 
         private static readonly string[] vatRates = { PCT_27_VAT_RATE, PCT_18_VAT_RATE, PCT_5_VAT_RATE, PCT_0_VAT_RATE };
 
         /// <summary>
-        /// The payment methods of the import with their code in the accounting program and their
-        /// revenue account. Any other method counts as "egyéb".
+        /// The payment methods of the accounting program (Configurations.PAYMENT_METHODS) with their code
+        /// and their revenue account. Any other method counts as "egyéb".
         /// </summary>
         private static readonly Dictionary<string, (JfizmodValue Code, Func<AccountingConstants, string> RevenueLA)> paymentMethods =
             new Dictionary<string, (JfizmodValue, Func<AccountingConstants, string>)>(StringComparer.OrdinalIgnoreCase)
         {
-            ["beszedési megbízás"] = (JfizmodValue.COLLECTION, c => c.BillsForCollectionRevenueLA),
+            ["inkasszó"] = (JfizmodValue.COLLECTION, c => c.BillsForCollectionRevenueLA),
             ["átutalás"] = (JfizmodValue.TRANSFER, c => c.TransferRevenueLA),
             ["csekk"] = (JfizmodValue.CHEQUE, c => c.ChequeRevenueLA),
             ["készpénz"] = (JfizmodValue.CASH, c => c.CashRevenueLA),
@@ -49,7 +51,7 @@ namespace Converter.Invoice.Logic
             ["kompenzáció"] = (JfizmodValue.COMPENSATION, c => c.CompensationRevenueLA),
             ["egyéb"] = (JfizmodValue.OTHER, c => c.OtherRevenueLA),
             ["bankkártya"] = (JfizmodValue.CARD, c => c.BankCardRevenueLA),
-            ["halasztott készpénz"] = (JfizmodValue.DEFERRED_CASH_PAYMENT, c => c.DeferredCashPaymentRevenueLA),
+            ["halasztott kp."] = (JfizmodValue.DEFERRED_CASH_PAYMENT, c => c.DeferredCashPaymentRevenueLA),
             ["paypal"] = (JfizmodValue.PAYPAL, c => c.PayPalRevenueLA),
             ["barion"] = (JfizmodValue.BARION, c => c.BarionRevenueLA),
             ["szép kártya"] = (JfizmodValue.SZEP_CARD, c => c.SzepCardRevenueLA),
@@ -89,7 +91,7 @@ namespace Converter.Invoice.Logic
                     continue;
                 }
 
-                ExportedInvoice invoice = new ExportedInvoice(row, string.Format("{0}", analyticsNumber++));
+                ExportedInvoice invoice = new ExportedInvoice(row, string.Format("{0}", analyticsNumber++), exportParameters.PaymentMethodMapping);
                 invoice.ReceivableLA = ReceivableLA(invoice);
                 AddFelvevo(invoice);
                 AddFelkisz(invoice, isDoubleEntry);
@@ -348,7 +350,7 @@ namespace Converter.Invoice.Logic
         /// </summary>
         private class ExportedInvoice
         {
-            public ExportedInvoice(DataRow row, string analyticsNumber)
+            public ExportedInvoice(DataRow row, string analyticsNumber, Dictionary<string, string> paymentMethodMapping)
             {
                 Row = row;
                 AnalyticsNumber = analyticsNumber;
@@ -362,8 +364,9 @@ namespace Converter.Invoice.Logic
                     .Where(amounts => amounts.Net != 0 || amounts.Vat != 0)
                     .ToList();
                 Rounding = Gross - VatAmounts.Sum(amounts => amounts.Net + amounts.Vat);
-                PaymentMethod = paymentMethods.TryGetValue(Text(METHOD_OF_PAYMENT_COLUMN_NAME) ?? string.Empty, out var paymentMethod)
-                    ? paymentMethod : paymentMethods["egyéb"];
+                string methodOfPayment = Text(METHOD_OF_PAYMENT_COLUMN_NAME) ?? string.Empty;
+                PaymentMethod = paymentMethods.TryGetValue(paymentMethodMapping.TryGetValue(methodOfPayment, out string chosen) ? chosen : methodOfPayment,
+                    out var paymentMethod) ? paymentMethod : paymentMethods["egyéb"];
             }
 
             public DataRow Row { get; }

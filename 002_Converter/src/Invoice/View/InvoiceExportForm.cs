@@ -201,7 +201,7 @@ namespace Converter.Invoice.View
 
         private void BtnSetMethodOfPayments_Click(object sender, EventArgs e)
         {
-            using (SetPaymentMethodsForm frm = new SetPaymentMethodsForm(exportParameters.MethodOfPayments))
+            using (SetPaymentMethodsForm frm = new SetPaymentMethodsForm(exportParameters.MethodOfPayments, exportParameters.PaymentMethodMapping))
             {
                 frm.ShowDialog();
             }

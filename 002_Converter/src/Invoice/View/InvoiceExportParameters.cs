@@ -14,6 +14,12 @@ namespace Converter.Invoice.View
     {
         public DataTable ImportDataTable { get; set; }
         public List<string> MethodOfPayments { get; set; }
+
+        /// <summary>
+        /// The payment method of the accounting program (one of Configurations.PAYMENT_METHODS) the
+        /// user chose for a payment method of the file; a method not in it is taken by its name.
+        /// </summary>
+        public Dictionary<string, string> PaymentMethodMapping { get; } = new Dictionary<string, string>();
         public AccountingConstants AccountingConstants { get; } = new AccountingConstants();
 
         /// <summary>

@@ -2,6 +2,7 @@ using Converter.Common;
 using Converter.Core;
 using Converter.Core.Gui;
 using Converter.Invoice.Controller;
+using Converter.Invoice.Logic;
 using System;
 using System.Data;
 using System.Drawing;
@@ -49,6 +50,9 @@ namespace Converter.Invoice.View
                 AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells
             };
             dgvInvoices.DoubleBuffered(true);
+            // Commits a choice at once, so choosing a currency invoice type includes the row at once.
+            dgvInvoices.CurrentCellDirtyStateChanged += (sender, e) => dgvInvoices.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            dgvInvoices.CellValueChanged += DgvInvoices_CellValueChanged;
 
             TableLayoutPanel layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1 };
             layout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
@@ -92,16 +96,35 @@ namespace Converter.Invoice.View
         }
 
         /// <summary>
-        /// Lists the imported invoices; only the not-to-export flag can be changed.
+        /// Lists the imported invoices; only the not-to-export flag and the currency invoice type,
+        /// chosen from the types the export knows, can be changed.
         /// </summary>
         public void ShowInvoices(DataTable invoices)
         {
             dgvInvoices.DataSource = invoices;
+            if (dgvInvoices.Columns.Contains(GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME))
+            {
+                DataGridViewColumn textColumn = dgvInvoices.Columns[GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME];
+                DataGridViewComboBoxColumn comboColumn = new DataGridViewComboBoxColumn { Name = textColumn.Name, DataPropertyName = textColumn.DataPropertyName };
+                comboColumn.Items.Add(string.Empty);
+                comboColumn.Items.AddRange(ExportFilesGenerator.CURRENCY_INVOICE_TYPES);
+                dgvInvoices.Columns.Insert(textColumn.Index, comboColumn);
+                dgvInvoices.Columns.Remove(textColumn);
+            }
             foreach (DataGridViewColumn column in dgvInvoices.Columns)
             {
-                column.ReadOnly = column.DataPropertyName != GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME;
+                column.ReadOnly = column.DataPropertyName != GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME && column.DataPropertyName != GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME;
             }
             btnExport.Enabled = true;
+        }
+
+        private void DgvInvoices_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && dgvInvoices.Columns[e.ColumnIndex].Name == GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME
+                && !string.IsNullOrEmpty(dgvInvoices[e.ColumnIndex, e.RowIndex].Value as string))
+            {
+                dgvInvoices[GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME, e.RowIndex].Value = false;
+            }
         }
 
         private static FlowLayoutPanel CreateRow(params Control[] controls)
