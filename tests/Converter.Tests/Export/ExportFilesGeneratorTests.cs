@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Converter.Invoice;
 using Converter.Invoice.Importers;
 using Converter.Invoice.Logic;
@@ -131,6 +133,46 @@ namespace Converter.Tests.Export
             Assert.Equal(new object[] { "100", "B", "27", 1000m, 270m, "02", "P" },
                 new[] { "SZAMLA", "FIZMOD", "AFAKOD1", "ALAP1", "AFA1", "AFAGYKOD1", "PFSZLA" }.Select(c => felkisz[c]));
             Assert.Equal(new object[] { "3", "311", "12", "12345678241", 8m }, new[] { "VSZ", "FOKSZAM", "AJTO", "ADOSZAM", "ESEHANY" }.Select(c => Select("felvevo").Rows[0][c]));
+        }
+
+        [Fact]
+        public void PaymentMethodsChosenInTheDialogPickTheRevenueAccounts()
+        {
+            parameters.AccountingConstants.TransferRevenueLA = "9112";
+            AddInvoice("3", "Kártyás fizetés", 100m, PCT_0_NET_PRICE_COLUMN_NAME, 100m);
+            AddInvoice("4", "Átutalás", 50m, PCT_0_NET_PRICE_COLUMN_NAME, 50m);
+            using (var form = new SetPaymentMethodsForm(new List<string> { "Kártyás fizetés", "Átutalás" }, parameters.PaymentMethodMapping))
+            {
+                form.Show();
+                form.Controls[0].Controls.OfType<ComboBox>().First().SelectedItem = "bankkártya";
+                ((Button)form.AcceptButton).PerformClick();
+            }
+
+            Generate(false, AccountingSoftwareType.UJEGYKE);
+
+            Assert.Equal(new[] { "V1 T311:100 /", "V1 K9131:100 FA0/09", "V2 T311:50 /", "V2 K9112:50 FA0/09" }, parameters.GeneraltFeladas.FelntLista.Select(Line));
+        }
+
+        [Fact]
+        public void CurrencyInvoiceOfTheTypeChosenInTheListGoesToTheForeignAccounts()
+        {
+            AccountingConstants c = parameters.AccountingConstants;
+            (c.ForeignCustomerJournal, c.ForeignReceivablesInForeignCurrencyLA, c.NetRevenueFromEUSalesLA) = ("D", "3112", "9141");
+            parameters.ImportDataTable = new CurrencyInvoiceImportDataTable();
+            AddInvoice("13", "Átutalás", 100m, PCT_0_NET_PRICE_COLUMN_NAME, 100m, EXCHANGE_RATE_COLUMN_NAME, 400m, IS_NOT_EXPORT_COLUMN_NAME, true);
+            using (var form = new Form())
+            {
+                var list = new InvoiceImportUserControl("Deviza", null);
+                form.Controls.Add(list);
+                form.Show();
+                list.ShowInvoices(parameters.ImportDataTable);
+                list.Controls[0].Controls.OfType<DataGridView>().Single()[CURRENCY_INVOICE_TYPE_COLUMN_NAME, 0].Value = ExportFilesGenerator.EU_SALES_CURRENCY_INVOICE_TYPE;
+            }
+
+            Generate(false, AccountingSoftwareType.UJEGYKE);
+
+            Assert.Equal(new[] { "D1 T3112:40000 /", "D1 K9141:40000 FA0/09" }, parameters.GeneraltFeladas.FelntLista.Select(Line));
+            Assert.Equal("3112", Assert.Single(parameters.GeneraltFeladas.FelvevoList).Fokszam);
         }
 
         [Theory]

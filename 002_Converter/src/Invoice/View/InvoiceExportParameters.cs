@@ -20,6 +20,7 @@ namespace Converter.Invoice.View
         /// user chose for a payment method of the file; a method not in it is taken by its name.
         /// </summary>
         public Dictionary<string, string> PaymentMethodMapping { get; } = new Dictionary<string, string>();
+
         public AccountingConstants AccountingConstants { get; } = new AccountingConstants();
 
         /// <summary>

@@ -92,6 +92,8 @@ namespace Converter.Invoice.View
         public void Reset()
         {
             dgvInvoices.DataSource = null;
+            // Also the currency invoice type column ShowInvoices put in.
+            dgvInvoices.Columns.Clear();
             btnExport.Enabled = false;
         }
 
@@ -105,15 +107,18 @@ namespace Converter.Invoice.View
             if (dgvInvoices.Columns.Contains(GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME))
             {
                 DataGridViewColumn textColumn = dgvInvoices.Columns[GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME];
-                DataGridViewComboBoxColumn comboColumn = new DataGridViewComboBoxColumn { Name = textColumn.Name, DataPropertyName = textColumn.DataPropertyName };
+                DataGridViewComboBoxColumn comboColumn = new DataGridViewComboBoxColumn { Name = textColumn.Name, DataPropertyName = textColumn.DataPropertyName, MinimumWidth = 200 };
                 comboColumn.Items.Add(string.Empty);
                 comboColumn.Items.AddRange(ExportFilesGenerator.CURRENCY_INVOICE_TYPES);
-                dgvInvoices.Columns.Insert(textColumn.Index, comboColumn);
                 dgvInvoices.Columns.Remove(textColumn);
+                // First, beside the not-to-export flag it clears.
+                dgvInvoices.Columns.Insert(0, comboColumn);
             }
             foreach (DataGridViewColumn column in dgvInvoices.Columns)
             {
-                column.ReadOnly = column.DataPropertyName != GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME && column.DataPropertyName != GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME;
+                // The currency import leaves the invoice type and the exchange rate for the user to give.
+                column.ReadOnly = column.DataPropertyName != GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME && column.DataPropertyName != GlobalStrings.CURRENCY_INVOICE_TYPE_COLUMN_NAME
+                    && column.DataPropertyName != GlobalStrings.EXCHANGE_RATE_COLUMN_NAME;
             }
             btnExport.Enabled = true;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -25,6 +26,8 @@ namespace Converter.Invoice.View
             MinimizeBox = false;
             AutoSize = true;
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            // Wide enough for the title.
+            MinimumSize = new Size(420, 0);
 
             TableLayoutPanel layout = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Padding = new Padding(10) };
             foreach (var account in accounts)
