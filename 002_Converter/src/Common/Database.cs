@@ -49,7 +49,8 @@ namespace Converter.Common
                 "[AdvancesReceivedFromEuServiceDeliveryLa] NVARCHAR(8), [AdvancesReceivedFromExportSalesLa] NVARCHAR(8), " +
                 "[AdvancesReceivedFromExportServiceDeliveryLa] NVARCHAR(8))",
             "INSERT INTO [Accounting_Constant] ([CustomerLedgerAccount], [CashOnHandLedgerAccount], [VatLedgerAccount], [PositiveRoundingLedgerAccount], " +
-                "[NegativeRoundingLedgerAccount]) VALUES ('311', '3811', '467', '9699', '8699')"
+                "[NegativeRoundingLedgerAccount], [ForeignCustomerJournal], [DomesticReceivablesInForeignCurrencyLa], [ForeignReceivablesHufLa], " +
+                "[ForeignReceivablesInForeignCurrencyLa], [PayableVatLa]) VALUES ('311', '3811', '467', '9699', '8699', 'D', '312', '315', '316', '467')"
         };
 
         private static string ConnectionString => "Data Source = " + Core.Models.Database.fileName;
