@@ -9,7 +9,6 @@ namespace TXTextControl
 
     public enum EditMode
     {
-        Edit,
         ProtectedForm
     }
 

@@ -27,7 +27,6 @@ namespace TXTextControl
 
         public EditMode EditMode
         {
-            get { return ReadOnly ? EditMode.ProtectedForm : EditMode.Edit; }
             set { ReadOnly = value == EditMode.ProtectedForm; }
         }
 

@@ -65,16 +65,7 @@ namespace Converter.Common
                 CreateDatabase();
             }
 
-            using (SqlCeConnection conn = new SqlCeConnection(ConnectionString))
-            {
-                conn.Open();
-                using (SqlCeCommand cmd = new SqlCeCommand("SELECT [Verzio] FROM [Verzio]", conn))
-                using (SqlCeDataReader reader = cmd.ExecuteReader())
-                {
-                    reader.Read();
-                    return reader.GetInt32(0);
-                }
-            }
+            return (int)Fill("SELECT [Verzio] FROM [Verzio]", ConnectionString).Rows[0][0];
         }
 
         private static void CreateDatabase()

@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using Converter.Core;
@@ -33,6 +34,13 @@ namespace Converter.Common
         }
 
         public static bool DeleteExportFiles(string directoryPath) => Utilities.DeleteExportFiles(directoryPath);
+
+        /// <summary>
+        /// In the order of AccountingSoftwareType, so a list's index is the stored value.
+        /// </summary>
+        public static object[] AccountingSoftwareNames => new object[] { "UJEGYKE (DOS-os Kettős könyvelés)", "WUJEGYKE (Windowsos Kettős könyvelés)", "UJEGYSZ (Egyszeres könyvelés)" };
+
+        public static object[] Drives => Enumerable.Range('C', 24).Select(letter => (object)((char)letter + @":\")).ToArray();
 
         /// <summary>
         /// True when the update server's version number is newer than this program's.

@@ -32,6 +32,17 @@ namespace Converter.NavOnlineInvoicingSystem
         }
 
         /// <summary>
+        /// The company's incoming invoices issued in the period, read from the service.
+        /// </summary>
+        public static List<Invoice> QueryInvoices(Company company, DateTime from, DateTime to)
+        {
+            var path = company.CompanyDirectoryPath;
+            var builder = new InvoiceBuilder(company, Utilities.ReadSzallDbf(path, company.AccountingSoftware), Utilities.ReadNfDbf(path, company.AccountingSoftware));
+            var client = new NavOnlineInvoicingSystemClient(new NavOnlineInvoicingSystemRequestFactory(company));
+            return client.QueryInvoiceDigests(from, to).Select(d => builder.Build(d, client.QueryInvoiceData(d))).ToList();
+        }
+
+        /// <summary>
         /// Only a normal-summary invoice with data is processable; any other keeps the digest's number
         /// and issue date.
         /// </summary>

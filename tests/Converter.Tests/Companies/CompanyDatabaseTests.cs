@@ -8,7 +8,6 @@ using Xunit;
 
 namespace Converter.Tests.Companies
 {
-    // Database.fileName is static: every class that sets it must share this collection.
     public class CompanyDatabaseTests : IDisposable
     {
         private readonly string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf");

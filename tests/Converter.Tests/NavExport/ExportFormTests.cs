@@ -46,12 +46,9 @@ namespace Converter.Tests.NavExport
                 DomesticSuppliersInForeignCurrencyGLA = "4543", DeductibleVatOfDomesticServicesGLA = "46611", RoundingDefferenceGLA = "8699", CashGLA = "381",
                 CashInvoiceAccountingMethod = method
             };
-            var path = company.CompanyDirectoryPath;
-            var builder = new InvoiceBuilder(company, Utilities.ReadSzallDbf(path, type), Utilities.ReadNfDbf(path, type));
-            var client = new NavOnlineInvoicingSystemClient(new NavOnlineInvoicingSystemRequestFactory(company));
-            var invoices = client.QueryInvoiceDigests(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30)).Select(d => builder.Build(d, client.QueryInvoiceData(d))).ToList();
+            var invoices = InvoiceBuilder.QueryInvoices(company, new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
             change?.Invoke(invoices);
-            var sorszam = Utilities.ReadSorszamDbf(path, type).Rows[0];
+            var sorszam = Utilities.ReadSorszamDbf(company.CompanyDirectoryPath, type).Rows[0];
             var form = new ExportForm(invoices, company, new Dictionary<string, int> { { "besz", Convert.ToInt32(sorszam["besz"]) }, { "kulbesz", Convert.ToInt32(sorszam["kulbesz"]) } });
             form.Show();
             return form;

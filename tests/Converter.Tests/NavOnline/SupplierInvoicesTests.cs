@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using Converter.Core;
 using Converter.Core.Models;
 using Converter.Core.Schemes;
 using Converter.NavOnlineInvoicingSystem;
@@ -38,13 +37,11 @@ namespace Converter.Tests.NavOnline
             var company = new Company
             {
                 TaxNumber = "12345678243", AccountingSoftware = AccountingSoftwareType.UJEGYKE, Drive = drive, IdInAccountingSoftware = "001",
+                LoginNameOnlineInvoice = "mintatechfh01", PasswordOnlineInvoice = "Jelszó-001", XmlSignatureKeyOnlineInvoice = "a1b2c3d4e5f6a7b8c9d0e1f2a3b4c5d6",
                 DomesticSuppliersInHufGLA = "4541", DomesticSuppliersInForeignCurrencyGLA = "4543", DeductibleVatOfDomesticServicesGLA = "46611",
                 RoundingDefferenceGLA = "8699", CashGLA = "3811", CashInvoiceAccountingMethod = cashInvoiceAccountingMethod
             };
-            var builder = new InvoiceBuilder(company, Utilities.ReadSzallDbf(company.CompanyDirectoryPath, company.AccountingSoftware),
-                Utilities.ReadNfDbf(company.CompanyDirectoryPath, company.AccountingSoftware));
-            var client = Client("Jelszó-001");
-            return client.QueryInvoiceDigests(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30)).Select(d => builder.Build(d, client.QueryInvoiceData(d))).ToList();
+            return InvoiceBuilder.QueryInvoices(company, new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
         }
 
         [Fact]

@@ -8,18 +8,9 @@ namespace Converter.Core.Schemes
     [XmlType(Namespace = "http://schemas.nav.gov.hu/OSA/2.0/api")]
     public class BasicResultType
     {
-        public FunctionCodeType funcCode { get; set; }
-
         public string errorCode { get; set; }
 
         public string message { get; set; }
-    }
-
-    [XmlType(Namespace = "http://schemas.nav.gov.hu/OSA/2.0/api")]
-    public enum FunctionCodeType
-    {
-        OK,
-        ERROR
     }
 
     [XmlType(Namespace = "http://schemas.nav.gov.hu/OSA/2.0/api")]
@@ -126,8 +117,6 @@ namespace Converter.Core.Schemes
     [XmlType(Namespace = "http://schemas.nav.gov.hu/OSA/2.0/api")]
     public class InvoiceDigestResultType
     {
-        public int currentPage { get; set; }
-
         public int availablePage { get; set; }
 
         [XmlElement("invoiceDigest")]

@@ -98,7 +98,7 @@ namespace Converter.Invoice.View
         /// <summary>
         /// Export files left in the folder are deleted if the user agrees; false when they stay.
         /// </summary>
-        protected bool DeleteExportFiles(string companyFolder)
+        internal static bool DeleteExportFiles(string companyFolder)
         {
             if (Utilities.ContainsDirectoryExportFiles(companyFolder) && Util.ShowQuestionMsgBox("A cég könytára (" + companyFolder
                     + ") tartalmaz egy vagy több feladási fájlt! Törli a feladási fájlokat?", "Figyelem!") != DialogResult.Yes)
@@ -118,7 +118,7 @@ namespace Converter.Invoice.View
         /// If the user asks for it, zips the company folder into a folder the user picks; false when
         /// the backup failed.
         /// </summary>
-        protected bool CreateBackup(string companyNumber, string companyFolder)
+        internal static bool CreateBackup(string companyNumber, string companyFolder)
         {
             if (Util.ShowQuestionMsgBox("Készítsen mentést a program a könyvelési állományról?\nMentés előtt lépjen ki mindenki a könyvelő programban a cégből!", "Figyelem!") != DialogResult.Yes)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Converter.Core;
@@ -103,10 +102,7 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                var path = company.CompanyDirectoryPath;
-                var builder = new InvoiceBuilder(company, Utilities.ReadSzallDbf(path, company.AccountingSoftware), Utilities.ReadNfDbf(path, company.AccountingSoftware));
-                var client = new NavOnlineInvoicingSystemClient(new NavOnlineInvoicingSystemRequestFactory(company));
-                invoices = client.QueryInvoiceDigests(dtpFrom.Value.Date, dtpTo.Value.Date).Select(d => builder.Build(d, client.QueryInvoiceData(d))).ToList();
+                invoices = InvoiceBuilder.QueryInvoices(company, dtpFrom.Value.Date, dtpTo.Value.Date);
                 log.Info(invoices.Count + " bejövő számla lekérdezve");
                 if (invoices.Count == 0)
                 {
