@@ -85,9 +85,11 @@ namespace Converter.NavOnlineInvoicingSystem
             }
 
             invoice.Analytics.GenerateAnalyticsItems();
-            // A cash invoice booked only in the cash journal is paid from the cash desk, not by the supplier account.
+            // A cash invoice booked only in the cash journal is paid from the cash desk, not by the supplier account,
+            // which a new supplier keeps as its own.
             if (company.IsCashInvoiceAddToOnlyToCashJournalAccounting && invoice.IsPaymentMethodCash && invoice.Analytics.AnalyticsItems.Count == 0)
             {
+                invoice.Supplier.SuppliersGLA = lines[0].GeneralLedgerAccount;
                 lines[0].GeneralLedgerAccount = company.CashGLA;
             }
             return invoice;

@@ -74,13 +74,14 @@ namespace Converter.Tests.Import
         }
 
         [Fact]
-        public void OnlineInvoiceV2ImporterListsTheInvoice()
+        public void OnlineInvoiceV2ImporterListsTheInvoiceWithItsExemptLine()
         {
             DataRow row = Assert.Single(Import(new HufNavOnlineInvoiceV2Importer(Sample("online20.xml"), yearStart, yearEnd, false)).AsEnumerable());
 
             Assert.Equal("V2-2026-7", row[INVOICE_NUMBER_COLUMN_NAME]);
             Assert.Equal(1180m, row[PCT_18_GROSS_PRICE_COLUMN_NAME]);
-            Assert.Equal(1180m, row[GROSS_TOTAL_COLUMN_NAME]);
+            Assert.Equal(500m, row[PCT_0_GROSS_PRICE_COLUMN_NAME]);
+            Assert.Equal(1680m, row[GROSS_TOTAL_COLUMN_NAME]);
             Assert.Equal("Bankkártya", row[METHOD_OF_PAYMENT_COLUMN_NAME]);
         }
 

@@ -36,7 +36,7 @@ namespace Converter.Tests.NavExport
             Directory.Delete(drive, true);
         }
 
-        private ExportForm Open(AccountingSoftwareType type, CashInvoiceAccountingMethod method, Action<List<NavOnlineInvoicingSystem.Invoice>> change = null)
+        private ExportForm Open(AccountingSoftwareType type, CashInvoiceAccountingMethod method, Action<List<NavOnlineInvoicingSystem.Invoice>> change = null, bool newSuppliers = false)
         {
             SampleDrive.Write(drive);
             company = new Company
@@ -46,6 +46,15 @@ namespace Converter.Tests.NavExport
                 DomesticSuppliersInForeignCurrencyGLA = "4543", DeductibleVatOfDomesticServicesGLA = "46611", RoundingDefferenceGLA = "8699", CashGLA = "381",
                 CashInvoiceAccountingMethod = method
             };
+            if (newSuppliers)
+            {
+                File.Delete(Path.Combine(company.CompanyDirectoryPath, "szall.dbf"));
+                using (var conn = new OleDbConnection("Data Source=" + company.CompanyDirectoryPath))
+                {
+                    conn.Open();
+                    new OleDbCommand("CREATE TABLE szall (vsz char(5), vsznev char(50), adoszam char(11), euadosz char(17), fokszam char(8), fokszam2 char(8))", conn).ExecuteNonQuery();
+                }
+            }
             var invoices = InvoiceBuilder.QueryInvoices(company, new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
             change?.Invoke(invoices);
             var sorszam = Utilities.ReadSorszamDbf(company.CompanyDirectoryPath, type).Rows[0];
@@ -136,7 +145,8 @@ namespace Converter.Tests.NavExport
 
         /// <summary>
         /// The booked cash invoice ALFA is taken again (its skip tick cleared); OMEGA, with domestic reverse charge, is
-        /// made a cash invoice where cashReverseCharge.
+        /// made a cash invoice where cashReverseCharge. The szall table is emptied, so ALFA's supplier is new and keeps
+        /// the company's supplier account even where the invoice is credited to cash.
         /// </summary>
         [Theory]
         [InlineData(CashInvoiceAccountingMethod.ONLY_SUPPLIER_JOURNAL_ACCOUNTING, false, "6|1|ALFA-2026/0001 6|2|B-2026-31 S|1|D-2026/118 6|3|OM-2026-7", "3|ALFA-2026/0001 4|B-2026-31 5|OM-2026-7")]
@@ -151,10 +161,11 @@ namespace Converter.Tests.NavExport
                 {
                     invoices[3].PaymentMethod = JfizmodValue.CASH;
                 }
-            }));
+            }, true));
 
             Assert.Equal(entries, string.Join(" ", Rows("felnf", "naplo sorszam bizszam")));
             Assert.Equal(analytics, string.Join(" ", Rows("felbesz", "szamla szallszam")));
+            Assert.Contains("11111111243|4541", Rows("felszall", "adoszam fokszam"));
             AssertPostingsBalance();
         }
 

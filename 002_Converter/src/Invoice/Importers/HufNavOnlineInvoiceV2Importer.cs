@@ -153,12 +153,8 @@ namespace Converter.Invoice.Importers
 
             SetPaymentMethod(invoiceType, invoice);
 
-            // Only entries that state a VAT percentage are booked. Exemption and other vatRate
-            // choices produce no VAT row.
             foreach (SummaryByVatRateType item in sn.summaryByVatRate)
             {
-                if (item.vatRate.ItemElementName == ItemChoiceType1.vatPercentage)
-                {
                     if (item.vatRate.ItemElementName == ItemChoiceType1.vatPercentage)
                     {
                         // The percentage is a fraction, e.g. 0.27 for 27%. Any value other than
@@ -185,7 +181,6 @@ namespace Converter.Invoice.Importers
                     {
                         ModifyOrAddVatRow(GlobalStrings.PCT_0_VAT_RATE, item, invoice);
                     }
-                }
             }
 
             return invoice;
