@@ -51,7 +51,7 @@ namespace StandIns
             }
         }
 
-        private static void WriteTable(string folder, string table, string columns, params string[][] rows)
+        public static void WriteTable(string folder, string table, string columns, params string[][] rows)
         {
             Directory.CreateDirectory(folder);
             File.Delete(Path.Combine(folder, table + ".dbf"));

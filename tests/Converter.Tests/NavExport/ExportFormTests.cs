@@ -48,12 +48,7 @@ namespace Converter.Tests.NavExport
             };
             if (newSuppliers)
             {
-                File.Delete(Path.Combine(company.CompanyDirectoryPath, "szall.dbf"));
-                using (var conn = new OleDbConnection("Data Source=" + company.CompanyDirectoryPath))
-                {
-                    conn.Open();
-                    new OleDbCommand("CREATE TABLE szall (vsz char(5), vsznev char(50), adoszam char(11), euadosz char(17), fokszam char(8), fokszam2 char(8))", conn).ExecuteNonQuery();
-                }
+                SampleDrive.WriteTable(company.CompanyDirectoryPath, "szall", "vsz char(5), vsznev char(50), adoszam char(11), euadosz char(17), fokszam char(8), fokszam2 char(8)");
             }
             var invoices = InvoiceBuilder.QueryInvoices(company, new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
             change?.Invoke(invoices);
