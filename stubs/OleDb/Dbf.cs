@@ -50,10 +50,10 @@ namespace System.Data.OleDb
                 if (type == "char") { field.Type = 'C'; field.Width = int.Parse(column.Groups[3].Value); }
                 else if (type == "decimal" || type == "numeric")
                 {
-                    // A plain decimal gets 19 digits with 4 decimals, the widest dBASE III numeric field.
+                    // Without a size the column gets Jet's default decimal size: 18 digits, no decimals.
                     field.Type = 'N';
-                    field.Width = column.Groups[3].Success ? int.Parse(column.Groups[3].Value) : 19;
-                    field.Decimals = column.Groups[4].Success ? int.Parse(column.Groups[4].Value) : column.Groups[3].Success ? 0 : 4;
+                    field.Width = column.Groups[3].Success ? int.Parse(column.Groups[3].Value) : 18;
+                    field.Decimals = column.Groups[4].Success ? int.Parse(column.Groups[4].Value) : 0;
                 }
                 else if (type == "date") { field.Type = 'D'; field.Width = 8; }
                 else if (type == "logical") { field.Type = 'L'; field.Width = 1; }

@@ -50,10 +50,10 @@ namespace WelmeZo.Ujegyke
             var sql = "CREATE TABLE " + FileNameWithoutExtension +
                       "(SZAMLA char(7), VSZ char(5), ADOSZAM char(11), VSZNEV char(30), SZALLSZAM char(30), " +
                       "AZON char(10), FOLYTELJ char(1), SZTELJD date, TELJDAT date, KIBDAT date, ESEDAT date, FIZMOD char(1), " +
-                      "AFAKOD1 char(2), AFAKOD2 char(2), AFAKOD3 char(2), AFAKOD4 char(2), ALAP1 decimal, ALAP2 decimal, ALAP3 decimal, ALAP4 decimal, " +
-                      "AFA1 decimal, AFA2 decimal, AFA3 decimal, AFA4 decimal, AFAGYKOD1 char(2), AFAGYKOD2 char(2), " +
-                      "AFAGYKOD3 char(2), AFAGYKOD4 char(2), VEGOSSZ decimal, " +
-                      "KEREKIT decimal, KATASSZLA char(1), TERMSZOLG char(1), TESZOR char(6), " +
+                      "AFAKOD1 char(2), AFAKOD2 char(2), AFAKOD3 char(2), AFAKOD4 char(2), ALAP1 decimal(18,2), ALAP2 decimal(18,2), ALAP3 decimal(18,2), ALAP4 decimal(18,2), " +
+                      "AFA1 decimal(18,2), AFA2 decimal(18,2), AFA3 decimal(18,2), AFA4 decimal(18,2), AFAGYKOD1 char(2), AFAGYKOD2 char(2), " +
+                      "AFAGYKOD3 char(2), AFAGYKOD4 char(2), VEGOSSZ decimal(18,2), " +
+                      "KEREKIT decimal(18,2), KATASSZLA char(1), TERMSZOLG char(1), TESZOR char(6), " +
                       "MGKOMP char(1), HULLADEK char(1), HULL65 char(2), HULL65FEL char(2), PFSZLA char(1), " +
                       "AFA132 char(1), PU65ONELL char(1), ONREV char(1))";
 

@@ -19,7 +19,7 @@ namespace WelmeZo.Ujegyke
             if (!Directory.Exists(path)) throw new DirectoryNotFoundException($"A {path} könyvtár nem létezik!");
             if (list == null) throw new ArgumentNullException(nameof(list));
             var connectionString = $"Provider=Microsoft.Jet.OLEDB.4.0;Data Source= {path};Extended Properties=dBASE III;";
-            var query = $"CREATE TABLE {FileNameWithoutExtension}(SZAMLA char(7), VSZ char(5), ADOSZAM char(11), VSZNEV char(30), SZLASZAM char(30), TELJDAT date, KIBDAT date, ESEDAT date, FIZMOD char(1), AFAKOD1 char(2), AFAKOD2 char(2), AFAKOD3 char(2), AFAKOD4 char(2), ALAP1 decimal, ALAP2 decimal, ALAP3 decimal, ALAP4 decimal, AFA1 decimal, AFA2 decimal, AFA3 decimal, AFA4 decimal, AFAGYKOD1 char(2), AFAGYKOD2 char(2), AFAGYKOD3 char(2), AFAGYKOD4 char(2), VEGOSSZ decimal, KEREKIT decimal, PENZNEM char(3), ARFOLYAM decimal, PFSZLA char(1), PTGSZLAH char(1))";
+            var query = $"CREATE TABLE {FileNameWithoutExtension}(SZAMLA char(7), VSZ char(5), ADOSZAM char(11), VSZNEV char(30), SZLASZAM char(30), TELJDAT date, KIBDAT date, ESEDAT date, FIZMOD char(1), AFAKOD1 char(2), AFAKOD2 char(2), AFAKOD3 char(2), AFAKOD4 char(2), ALAP1 decimal(18,2), ALAP2 decimal(18,2), ALAP3 decimal(18,2), ALAP4 decimal(18,2), AFA1 decimal(18,2), AFA2 decimal(18,2), AFA3 decimal(18,2), AFA4 decimal(18,2), AFAGYKOD1 char(2), AFAGYKOD2 char(2), AFAGYKOD3 char(2), AFAGYKOD4 char(2), VEGOSSZ decimal(18,2), KEREKIT decimal(18,2), PENZNEM char(3), ARFOLYAM decimal(18,6), PFSZLA char(1), PTGSZLAH char(1))";
             try
             {
                 using (OleDbConnection connection = new OleDbConnection(connectionString))

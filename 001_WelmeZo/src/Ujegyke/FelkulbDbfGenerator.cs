@@ -68,36 +68,36 @@ namespace WelmeZo.Ujegyke
                 "BANKKOD char(5), " +
                 "BANKKOD2 char(5), " +
                 "PENZNEM char(3), " +
-                "ARFOLYAM numeric, " +
+                "ARFOLYAM numeric(18,6), " +
                 "ARFEGYS decimal, " +
                 "EZBELF char(1), " +
                 "AFAKOD1 char(2), " +
                 "AFAKOD2 char(2), " +
                 "AFAKOD3 char(2), " +
                 "AFAKOD4 char(2), " +
-                "DEVALAP1 decimal, " +
-                "DEVALAP2 decimal, " +
-                "DEVALAP3 decimal, " +
-                "DEVALAP4 decimal," +
-                "DEVAFA1 decimal, " +
-                "DEVAFA2 decimal, " +
-                "DEVAFA3 decimal, " +
-                "DEVAFA4 decimal, " +
-                "DEVOSSZ1 decimal, " +
-                "DEVOSSZ2 decimal, " +
-                "DEVOSSZ3 decimal, " +
-                "DEVOSSZ4 decimal, " +
-                "FTOSSZ1 decimal, " +
-                "FTOSSZ2 decimal, " +
-                "FTOSSZ3 decimal, " +
-                "FTOSSZ4 decimal, " +
-                "VEGOFT decimal, " +
-                "VEGOSSZ decimal, " +
-                "ATERTEK decimal, " +
+                "DEVALAP1 decimal(18,2), " +
+                "DEVALAP2 decimal(18,2), " +
+                "DEVALAP3 decimal(18,2), " +
+                "DEVALAP4 decimal(18,2)," +
+                "DEVAFA1 decimal(18,2), " +
+                "DEVAFA2 decimal(18,2), " +
+                "DEVAFA3 decimal(18,2), " +
+                "DEVAFA4 decimal(18,2), " +
+                "DEVOSSZ1 decimal(18,2), " +
+                "DEVOSSZ2 decimal(18,2), " +
+                "DEVOSSZ3 decimal(18,2), " +
+                "DEVOSSZ4 decimal(18,2), " +
+                "FTOSSZ1 decimal(18,2), " +
+                "FTOSSZ2 decimal(18,2), " +
+                "FTOSSZ3 decimal(18,2), " +
+                "FTOSSZ4 decimal(18,2), " +
+                "VEGOFT decimal(18,2), " +
+                "VEGOSSZ decimal(18,2), " +
+                "ATERTEK decimal(18,2), " +
                 "EUHSZOG char(1), " +
                 "NOA60 logical, " +
                 "HULLADEK char(1), " +
-                "SZAFAFT decimal, " +
+                "SZAFAFT decimal(18,2), " +
                 "VAMHATD date, " +
                 "EAFAGYF1 char(2), " +
                 "EAFAGYF2 char(2), " +

@@ -95,7 +95,7 @@ namespace WelmeZo.Ujegyke
             var connectionString = $"Provider=Microsoft.Jet.OLEDB.4.0;Data Source= {path};Extended Properties=dBASE III;";
             // The column widths here are the same limits the Felnt getters truncate to, so an
             // insert cannot exceed a column's width.
-            var query = $"CREATE TABLE {FileNameWithoutExtension}(NAPLO char(1), SORSZAM char(5), TK char(1), FOKSZAM char(8), OSSZ decimal, ALAPAFA char(2), AFAGYKOD char(2), AFAKOD char(2), GYUJTO char(6))";
+            var query = $"CREATE TABLE {FileNameWithoutExtension}(NAPLO char(1), SORSZAM char(5), TK char(1), FOKSZAM char(8), OSSZ decimal(18,2), ALAPAFA char(2), AFAGYKOD char(2), AFAKOD char(2), GYUJTO char(6))";
             try
             {
                 using (OleDbConnection connection = new OleDbConnection(connectionString))

@@ -47,7 +47,7 @@ namespace WelmeZo.Wujegyke
                         ";Extended Properties=dBASE III;";
 
             // The column order here defines the record layout that the importing software reads.
-            // Plain "decimal" columns get the provider's default size. Char widths cap the stored
+            // The "decimal" columns keep two decimals. Char widths cap the stored
             // text, for example SZAMLA holds up to 7 characters.
             string strSQL = "CREATE TABLE " + 
                             FileNameWithoutExtension + 
@@ -67,20 +67,20 @@ namespace WelmeZo.Wujegyke
                             "AFAKOD2 char(2), " +
                             "AFAKOD3 char(2), " +
                             "AFAKOD4 char(2), " +
-                            "ALAP1 decimal, " +
-                            "ALAP2 decimal, " +
-                            "ALAP3 decimal, " +
-                            "ALAP4 decimal, " +
-                            "AFA1 decimal, " +
-                            "AFA2 decimal, " +
-                            "AFA3 decimal, " +
-                            "AFA4 decimal, " +
+                            "ALAP1 decimal(18,2), " +
+                            "ALAP2 decimal(18,2), " +
+                            "ALAP3 decimal(18,2), " +
+                            "ALAP4 decimal(18,2), " +
+                            "AFA1 decimal(18,2), " +
+                            "AFA2 decimal(18,2), " +
+                            "AFA3 decimal(18,2), " +
+                            "AFA4 decimal(18,2), " +
                             "AFAGYKOD1 char(2), " +
                             "AFAGYKOD2 char(2), " +
                             "AFAGYKOD3 char(2), " +
                             "AFAGYKOD4 char(2), " +
-                            "VEGOSSZ decimal, " +   
-                            "KEREKIT decimal, " +
+                            "VEGOSSZ decimal(18,2), " +   
+                            "KEREKIT decimal(18,2), " +
                             "KATASSZLA char(1), " +
                             "TERMSZOLG char(1), " +
                             "TESZOR char(6), " +

@@ -48,7 +48,7 @@ namespace WelmeZo.Wujegyke
                 "SORSZAM char(5), " +
                 "TK char(1), " +
                 "FOKSZAM char(8), " +
-                "OSSZ decimal, " +
+                "OSSZ decimal(18,2), " +
                 "ALAPAFA char(2), " +
                 "AFAGYKOD char(2), " +
                 "AFAKOD char(2), " +

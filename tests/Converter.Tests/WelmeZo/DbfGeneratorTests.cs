@@ -58,12 +58,12 @@ namespace Converter.Tests.WelmeZo
             var list = new List<U.Felnt>
             {
                 new FelntBuilder(type).WithNaplo("N").WithSorszam("1234567").WithTk(TkValue.K).WithFokszam("466123456")
-                    .WithOssz(Math.Round(-1234.5m, MidpointRounding.AwayFromZero)).WithAlapafa("").WithAfagykod("")
+                    .WithOssz(-1234.56m).WithAlapafa("").WithAfagykod("")
                     .WithAfakod("27").WithGyujto("ABCDEFGHIJ").Build()
             };
             Assert.True(Wujegyke(type) ? new W.FelntDbfGenerator().CreateDbf(folder, list) : new U.FelntDbfGenerator().CreateDbf(folder, list));
 
-            Assert.Equal(new object[] { "N", "12345", "K", "46612345", -1235m, "", "27", gyujto },
+            Assert.Equal(new object[] { "N", "12345", "K", "46612345", -1234.56m, "", "27", gyujto },
                 ReadRow("felnt", "NAPLO SORSZAM TK FOKSZAM OSSZ ALAPAFA AFAKOD GYUJTO"));
         }
 
