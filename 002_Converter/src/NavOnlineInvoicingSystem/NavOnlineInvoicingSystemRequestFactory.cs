@@ -17,6 +17,7 @@ namespace Converter.NavOnlineInvoicingSystem
         private readonly string loginName;
         private readonly string password;
         private readonly string xmlSignatureKey;
+        private static readonly Random rnd = new Random();
 
         public NavOnlineInvoicingSystemRequestFactory(Company company)
         {
@@ -141,9 +142,6 @@ namespace Converter.NavOnlineInvoicingSystem
         private String GenerateRequestId()
         {
             // A requestId mezőt az adószámmal együtt 30 napon keresztül minden beküldés esetén ellenőrizni kell, hogy egyedi-e. Ha nem egyedi, akkor duplikált beküldésként számoljuk.
-            var rnd = new Random();
-            // A new Random per call is seeded from the clock, so two ids made in the same
-            // millisecond can repeat.
             return "FS" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + rnd.Next(1000000, 9999999);
         }
 

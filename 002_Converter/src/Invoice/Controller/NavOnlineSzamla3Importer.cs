@@ -37,7 +37,7 @@ namespace Converter.Invoice.Controller
             {
                 // The file is opened with default sharing, so a file locked by another process
                 // makes the open fail.
-                using (FileStream fileStream = new FileStream(fileName, FileMode.Open))
+                using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(NavOnlineInvoices));
                     invoiceData = (NavOnlineInvoices)serializer.Deserialize(fileStream);

@@ -30,7 +30,7 @@ namespace Converter.Invoice.Importers
 
         public override void ReadImportFile()
         {
-            using (FileStream fileStream = new FileStream(fileName, FileMode.Open))
+            using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 invoiceData = (NavOnlineInvoices)new XmlSerializer(typeof(NavOnlineInvoices)).Deserialize(fileStream);
             }

@@ -29,7 +29,7 @@ namespace Converter.Invoice.Importers
             {
                 // FileMode.Open throws if the file does not exist. The stream is closed even when
                 // deserialization fails.
-                using (FileStream fileStream = new FileStream(fileName, FileMode.Open))
+                using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
                     System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(NavOnlineInvoices));
                     invoiceData = (NavOnlineInvoices)serializer.Deserialize(fileStream);

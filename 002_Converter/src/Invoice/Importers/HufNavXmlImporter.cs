@@ -22,7 +22,7 @@ namespace Converter.Invoice.Importers
 
         public override void ReadImportFile()
         {
-            using (FileStream fileStream = new FileStream(fileName, FileMode.Open))
+            using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 invoiceData = (szamlak)new XmlSerializer(typeof(szamlak)).Deserialize(fileStream);
             }

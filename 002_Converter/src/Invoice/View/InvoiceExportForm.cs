@@ -386,6 +386,7 @@ namespace Converter.Invoice.View
             {
                 prgExport.Visible = true;
                 prgExport.Minimum = 0;
+                prgExport.Value = 0;
 
                 ExportFilesGenerator exportFileGenerator = new ExportFilesGenerator(exportParameters);
 

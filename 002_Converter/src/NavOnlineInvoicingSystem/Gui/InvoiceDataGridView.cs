@@ -225,12 +225,12 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             // selection it also falls back to row 0.
             int currentRow = this.SelectedRows.Count < 1 || !update ? 0 : this.SelectedRows[0].Index;
 
+            // The sort state is captured before Clear empties the grid, so the user's choice
+            // survives the rebuild.
+            this.SaveSorting();
+
             this.Rows.Clear();
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
-
-            // The sort state is captured after Clear, when the grid has no rows. SortedColumn and
-            // SortOrder still hold the last sort, so the user's choice survives the rebuild.
-            this.SaveSorting();
 
             foreach (Invoice invoice in invoices)
             {

@@ -128,11 +128,10 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
                 // shows it again is skipped, so it stays hidden until a later call succeeds.
                 this.textControl.Visible = false;
 
-                // Only this branch records the invoice, and the PDF file name is built from that
-                // field.
+                // The shown invoice is recorded, and the PDF file name is built from that field.
+                this.invoice = invoice;
                 if ((invoice.Processable) && (invoice.InvoiceCategory == FSInvoiceCategory.NORMAL))
                 {
-                    this.invoice = invoice;
                     ShowNormalInvoiceReport(invoice);
                 }
                 else if ((invoice.Processable) && (invoice.InvoiceCategory == FSInvoiceCategory.AGGREGATE))
@@ -394,8 +393,8 @@ namespace Converter.NavOnlineInvoicingSystem.Gui
             }
             catch (Exception ex)
             {
-                // Failures here are only logged, and the user gets no message.
                 log.Error(ex);
+                Core.Utilities.ShowErrorMsgBox(ex.Message);
             }
         }
     }
