@@ -8,9 +8,9 @@ namespace Converter.Core.Gui {
         /// Sets the non-public DoubleBuffered property through reflection, because it is not
         /// accessible from outside.
         /// </summary>
-        public static void DoubleBuffered(this Control dgv, bool setting)
+        public static void DoubleBuffered(this Control control, bool setting)
         {
-            dgv.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dgv, setting, null);
+            control.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(control, setting, null);
         }
     }
 }
