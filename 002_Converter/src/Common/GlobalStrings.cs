@@ -29,7 +29,7 @@ namespace Converter.Common
         public const string DOOR_COLUMN_NAME = "Ajto";
         public const string TAX_NUMBER_COLUMN_NAME = "Adoszam";
         public const string EU_VAT_NUMBER_COLUMN_NAME = "KozossegiAdoszam";
-        public const string TEMP_COLUMN_NAME = "EgyebAzonosito";
+        public const string OTHER_ID_COLUMN_NAME = "EgyebAzonosito";
         public const string INVOICE_NUMBER_COLUMN_NAME = "Szamlasorszam";
         public const string FULFILLMENT_DATE_COLUMN_NAME = "TeljesitesDatuma";
         public const string ISSUE_DATE_COLUMN_NAME = "KiallitasDatuma";

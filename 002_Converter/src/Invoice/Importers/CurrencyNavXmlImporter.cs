@@ -212,7 +212,7 @@ namespace Converter.Invoice.Importers
             invoiceRow[GlobalStrings.DOOR_COLUMN_NAME] = invoice.Customer.Door;
             invoiceRow[GlobalStrings.TAX_NUMBER_COLUMN_NAME] = invoice.Customer.TaxNumber;
             invoiceRow[GlobalStrings.EU_VAT_NUMBER_COLUMN_NAME] = invoice.Customer.EuVatNumber;
-            invoiceRow[GlobalStrings.TEMP_COLUMN_NAME] = invoice.Customer.OtherId ?? string.Empty;
+            invoiceRow[GlobalStrings.OTHER_ID_COLUMN_NAME] = invoice.Customer.OtherId ?? string.Empty;
 
             invoiceRow[GlobalStrings.INVOICE_NUMBER_COLUMN_NAME] = invoice.InvoiceNumber;
             invoiceRow[GlobalStrings.FULFILLMENT_DATE_COLUMN_NAME] = invoice.DeliveryDate;

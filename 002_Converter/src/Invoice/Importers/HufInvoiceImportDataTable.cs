@@ -16,7 +16,7 @@ namespace Converter.Invoice.Importers
             GlobalStrings.CUSTOMER_CODE_COLUMN_NAME, GlobalStrings.COMPANY_NAME_COLUMN_NAME, GlobalStrings.ZIP_CODE_COLUMN_NAME,
             GlobalStrings.CITY_COLUMN_NAME, GlobalStrings.STREET_NAME_COLUMN_NAME, GlobalStrings.STREET_TYPE_COLUMN_NAME,
             GlobalStrings.STREET_NUMBER_COLUMN_NAME, GlobalStrings.BUILDING_COLUMN_NAME, GlobalStrings.STAIRCASE_COLUMN_NAME,
-            GlobalStrings.FLOOR_COLUMN_NAME, GlobalStrings.DOOR_COLUMN_NAME, GlobalStrings.TAX_NUMBER_COLUMN_NAME, GlobalStrings.TEMP_COLUMN_NAME
+            GlobalStrings.FLOOR_COLUMN_NAME, GlobalStrings.DOOR_COLUMN_NAME, GlobalStrings.TAX_NUMBER_COLUMN_NAME, GlobalStrings.OTHER_ID_COLUMN_NAME
         };
 
         /// <summary>

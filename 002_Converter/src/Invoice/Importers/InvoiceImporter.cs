@@ -108,7 +108,7 @@ namespace Converter.Invoice.Importers
             row[GlobalStrings.FLOOR_COLUMN_NAME] = invoice.Customer.Floor;
             row[GlobalStrings.DOOR_COLUMN_NAME] = invoice.Customer.Door;
             row[GlobalStrings.TAX_NUMBER_COLUMN_NAME] = invoice.Customer.TaxNumber;
-            row[GlobalStrings.TEMP_COLUMN_NAME] = invoice.Customer.OtherId ?? string.Empty;
+            row[GlobalStrings.OTHER_ID_COLUMN_NAME] = invoice.Customer.OtherId ?? string.Empty;
 
             row[GlobalStrings.INVOICE_NUMBER_COLUMN_NAME] = invoice.InvoiceNumber;
             row[GlobalStrings.FULFILLMENT_DATE_COLUMN_NAME] = invoice.DeliveryDate;
