@@ -537,7 +537,7 @@ namespace Converter.Core.Gui
                 }
 
                 var invoiceImportUserControl = new InvoiceImportUserControl(tsmiCurrencyNavXmlImport.Text, this);
-                var invoiceImportController = new Invoice.Controller.CurrencyNavXmlImporController(invoiceImportUserControl, GlobalStrings.XML_FILE_FILTER);
+                var invoiceImportController = new Invoice.Controller.CurrencyNavXmlImportController(invoiceImportUserControl, GlobalStrings.XML_FILE_FILTER);
                 invoiceImportUserControl.SetController(invoiceImportController);
                 ShowUserControl(tsmiCurrencyNavXmlImport, invoiceImportUserControl);
             }

@@ -9,9 +9,9 @@ namespace Converter.Invoice.Controller
     /// Controller for the invoices of the NAV XML invoice export in every currency. Before the
     /// import the user gives each currency of the period its label.
     /// </summary>
-    public class CurrencyNavXmlImporController : HufNavXmlImportController
+    public class CurrencyNavXmlImportController : HufNavXmlImportController
     {
-        public CurrencyNavXmlImporController(InvoiceImportUserControl userControl, string fileFilter) : base(userControl, fileFilter)
+        public CurrencyNavXmlImportController(InvoiceImportUserControl userControl, string fileFilter) : base(userControl, fileFilter)
         {
         }
 
