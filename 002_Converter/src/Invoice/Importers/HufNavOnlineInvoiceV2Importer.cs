@@ -116,27 +116,27 @@ namespace Converter.Invoice.Importers
             {
                 invoice.Customer.Name = c.customerName;
                 // customerAddress is not null-checked. A customer with no address throws here.
-                SimpleAddressType add = c.customerAddress.Item as SimpleAddressType;
-                if (add != null)
+                SimpleAddressType simpleAddress = c.customerAddress.Item as SimpleAddressType;
+                if (simpleAddress != null)
                 {
-                    invoice.Customer.ZipCode = add.postalCode;
-                    invoice.Customer.City = add.city;
-                    invoice.Customer.StreetName = add.additionalAddressDetail;
+                    invoice.Customer.ZipCode = simpleAddress.postalCode;
+                    invoice.Customer.City = simpleAddress.city;
+                    invoice.Customer.StreetName = simpleAddress.additionalAddressDetail;
                 }
                 else
                 {
                     // Whatever is not a simple address is assumed to be detailed. Any other type
                     // makes the cast throw.
-                    DetailedAddressType danske = ((DetailedAddressType)c.customerAddress.Item);
-                    invoice.Customer.ZipCode = danske.postalCode;
-                    invoice.Customer.City = danske.city;
-                    invoice.Customer.StreetName = danske.streetName;
-                    invoice.Customer.StreetType = danske.publicPlaceCategory;
-                    invoice.Customer.StreetNumber = danske.number ?? string.Empty;
-                    invoice.Customer.Building = danske.building ?? string.Empty;
-                    invoice.Customer.StairCase = danske.staircase ?? string.Empty;
-                    invoice.Customer.Floor = danske.floor ?? string.Empty;
-                    invoice.Customer.Door = danske.door ?? string.Empty;
+                    DetailedAddressType detailedAddress = ((DetailedAddressType)c.customerAddress.Item);
+                    invoice.Customer.ZipCode = detailedAddress.postalCode;
+                    invoice.Customer.City = detailedAddress.city;
+                    invoice.Customer.StreetName = detailedAddress.streetName;
+                    invoice.Customer.StreetType = detailedAddress.publicPlaceCategory;
+                    invoice.Customer.StreetNumber = detailedAddress.number ?? string.Empty;
+                    invoice.Customer.Building = detailedAddress.building ?? string.Empty;
+                    invoice.Customer.StairCase = detailedAddress.staircase ?? string.Empty;
+                    invoice.Customer.Floor = detailedAddress.floor ?? string.Empty;
+                    invoice.Customer.Door = detailedAddress.door ?? string.Empty;
                 }
 
                 // OtherId is cleared only when customer info exists. Otherwise it keeps whatever
