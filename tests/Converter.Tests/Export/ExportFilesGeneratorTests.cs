@@ -31,7 +31,7 @@ namespace Converter.Tests.Export
             AnalyticsNumber = 100,
             VatCollector27Pct = "02",
             VatCollector5Pct = "06",
-            VatCollectorPct0 = "09"
+            VatCollector0Pct = "09"
         };
 
         public ExportFilesGeneratorTests()

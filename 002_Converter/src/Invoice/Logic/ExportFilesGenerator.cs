@@ -307,7 +307,7 @@ namespace Converter.Invoice.Logic
         {
             InvoiceExportParameters p = exportParameters;
             return (isAdvance ? new[] { p.VatCollectorAdvance27Pct, p.VatCollectorAdvance18Pct, p.VatCollectorAdvance5Pct, p.VatCollectorAdvance0Pct }
-                : new[] { p.VatCollector27Pct, p.VatCollector18Pct, p.VatCollector5Pct, p.VatCollectorPct0 })[vatRateIndex];
+                : new[] { p.VatCollector27Pct, p.VatCollector18Pct, p.VatCollector5Pct, p.VatCollector0Pct })[vatRateIndex];
         }
 
         private void AddFelnf(ExportedInvoice invoice, string journal, int number, DateTime? vatDate)

@@ -131,7 +131,7 @@ namespace Converter.Invoice.View
             tbx27VATCollector.Text = exportParameters.VatCollector27Pct;
             tbx18VATCollector.Text = exportParameters.VatCollector18Pct;
             tbx5VATCollector.Text = exportParameters.VatCollector5Pct;
-            tbx0VATCollector.Text = exportParameters.VatCollectorPct0;
+            tbx0VATCollector.Text = exportParameters.VatCollector0Pct;
 
             tbx27AdvanceVATCollector.Text = exportParameters.VatCollectorAdvance27Pct;
             tbx18AdvanceVATCollector.Text = exportParameters.VatCollectorAdvance18Pct;
@@ -323,7 +323,7 @@ namespace Converter.Invoice.View
             exportParameters.VatCollector27Pct = tbx27VATCollector.Text;
             exportParameters.VatCollector18Pct = tbx18VATCollector.Text;
             exportParameters.VatCollector5Pct = tbx5VATCollector.Text;
-            exportParameters.VatCollectorPct0 = tbx0VATCollector.Text;
+            exportParameters.VatCollector0Pct = tbx0VATCollector.Text;
 
             exportParameters.VatCollectorAdvance27Pct = tbx27AdvanceVATCollector.Text;
             exportParameters.VatCollectorAdvance18Pct = tbx18AdvanceVATCollector.Text;

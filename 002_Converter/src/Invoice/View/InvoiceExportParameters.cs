@@ -39,7 +39,7 @@ namespace Converter.Invoice.View
         public string VatCollector27Pct { get; set; }
         public string VatCollector18Pct { get; set; }
         public string VatCollector5Pct { get; set; }
-        public string VatCollectorPct0 { get; set; }
+        public string VatCollector0Pct { get; set; }
         public string VatCollectorAdvance27Pct { get; set; }
         public string VatCollectorAdvance18Pct { get; set; }
         public string VatCollectorAdvance5Pct { get; set; }
