@@ -454,29 +454,29 @@ namespace Converter.Invoice.View
 
         private void ShowExportInformation()
         {
-            int countFelvevo1C = 0;
-            int countFelnf1c = 0;
-            int countFelfok1C = 0;
+            int countFelvevo = 0;
+            int countFelnf = 0;
+            int countFelfok = 0;
 
             // Counts depend on the accounting software type. For any type not listed they stay 0.
             if (Program.globalSettings.AccountingSoftwareType == AccountingSoftwareType.UJEGYKE)
             {
-                countFelvevo1C = exportParameters.GeneraltFeladas.FelvevoList.Count;
-                countFelnf1c = exportParameters.GeneraltFeladas.FelnfLista.Count;
-                countFelfok1C = exportParameters.GeneraltFeladas.FelfokList.Count;
+                countFelvevo = exportParameters.GeneraltFeladas.FelvevoList.Count;
+                countFelnf = exportParameters.GeneraltFeladas.FelnfLista.Count;
+                countFelfok = exportParameters.GeneraltFeladas.FelfokList.Count;
             }
             else if (Program.globalSettings.AccountingSoftwareType == AccountingSoftwareType.WUJEGYKE)
             {
-                countFelvevo1C = exportParameters.GeneraltFeladas.WFelvevoLista.Count;
-                countFelnf1c = exportParameters.GeneraltFeladas.WFelnfLista.Count;
-                countFelfok1C = exportParameters.GeneraltFeladas.FelfokList.Count;
+                countFelvevo = exportParameters.GeneraltFeladas.WFelvevoLista.Count;
+                countFelnf = exportParameters.GeneraltFeladas.WFelnfLista.Count;
+                countFelfok = exportParameters.GeneraltFeladas.FelfokList.Count;
             }
             else if (Program.globalSettings.AccountingSoftwareType == AccountingSoftwareType.UJEGYSZ)
             {
-                countFelvevo1C = exportParameters.GeneraltFeladas.FelvevoList.Count;
+                countFelvevo = exportParameters.GeneraltFeladas.FelvevoList.Count;
             }
 
-            int countFelkisz1c = exportParameters.GeneraltFeladas.FelkiszLista.Count;
+            int countFelkisz = exportParameters.GeneraltFeladas.FelkiszLista.Count;
 
             string message = "A feladási fájlok elkészültek.\n\n" +
                 "Lépjen be a könyvelő programba és vegye át az adatokat a következő menüpontban: ";
@@ -486,27 +486,27 @@ namespace Converter.Invoice.View
                 message += string.Format("8 Egyéb funkciók - C Átvétel külső prg.\n\n" +
                    "Átadott tételek:\n" +
                    " - vevők: {0} db\n" +
-                   " - kimenő számlák: {1} db\n", countFelvevo1C, countFelkisz1c);
+                   " - kimenő számlák: {1} db\n", countFelvevo, countFelkisz);
 
                 // The free version writes no bookkeeping items, so that line is left out of the
                 // summary.
-                message += Program.isFree ? "" : string.Format(" - könyvelési tételek: {0} db", countFelnf1c);
-                message += exportParameters.IsUniqueCustomerLedgerAccount ? string.Format("\n - főkönyvi számok: {0} db", countFelfok1C) : "";
+                message += Program.isFree ? "" : string.Format(" - könyvelési tételek: {0} db", countFelnf);
+                message += exportParameters.IsUniqueCustomerLedgerAccount ? string.Format("\n - főkönyvi számok: {0} db", countFelfok) : "";
             }
             else if (Program.globalSettings.AccountingSoftwareType == AccountingSoftwareType.WUJEGYKE)
             {
                 message += string.Format("Egyéb funkciók - Átvétel külső programból\n\n" +
                     "Átadott tételek:\n" +
                     " - vevők: {0} db\n" +
-                    " - kimenő számlák: {1} db\n", countFelvevo1C, countFelkisz1c);
+                    " - kimenő számlák: {1} db\n", countFelvevo, countFelkisz);
 
-                message += Program.isFree ? "" : string.Format(" - könyvelési tételek: {0} db", countFelnf1c);
-                message += exportParameters.IsUniqueCustomerLedgerAccount ? string.Format("\n - főkönyvi számok: {0} db", countFelfok1C) : "";
+                message += Program.isFree ? "" : string.Format(" - könyvelési tételek: {0} db", countFelnf);
+                message += exportParameters.IsUniqueCustomerLedgerAccount ? string.Format("\n - főkönyvi számok: {0} db", countFelfok) : "";
             }
             else if (Program.globalSettings.AccountingSoftwareType == AccountingSoftwareType.UJEGYSZ)
             {
                 message += string.Format("6 Egyéb funkciók - 7 Átvétel külső prg. - vevők: {0}  db\n" +
-                    " - kimenő számlák: {1}  db\n", countFelvevo1C, countFelkisz1c);
+                    " - kimenő számlák: {1}  db\n", countFelvevo, countFelkisz);
             }
 
             Util.ShowInformationMsgBox(message, "A feladás elkészült!");
