@@ -73,7 +73,7 @@ namespace Converter.NavOnlineInvoicingSystem
                 RoundingAmount = difference;
         }
 
-        private void AddAnalyticsItem(bool flag, KeyValuePair<string, SummaryLine> item)
+        private void AddAnalyticsItem(bool compressedAnalyticsItems, KeyValuePair<string, SummaryLine> item)
         {
             var analyticsItem = new AnalyticsItem
             {
@@ -88,15 +88,15 @@ namespace Converter.NavOnlineInvoicingSystem
 
             if (item.Key == PCT_27_VAT_KEY)
             {
-                analyticsItem.DeductibleVatCollector = flag ? VAT_COLLECTOR_66 : string.Empty;
+                analyticsItem.DeductibleVatCollector = compressedAnalyticsItems ? VAT_COLLECTOR_66 : string.Empty;
             }
             else if (item.Key == PCT_18_VAT_KEY)
             {
-                analyticsItem.DeductibleVatCollector = flag ? VAT_COLLECTOR_65 : string.Empty;
+                analyticsItem.DeductibleVatCollector = compressedAnalyticsItems ? VAT_COLLECTOR_65 : string.Empty;
             }
             else if (item.Key == PCT_05_VAT_KEY)
             {
-                analyticsItem.DeductibleVatCollector = flag ? VAT_COLLECTOR_64 : string.Empty;
+                analyticsItem.DeductibleVatCollector = compressedAnalyticsItems ? VAT_COLLECTOR_64 : string.Empty;
             }
             else if (item.Key == PCT_0_VAT_KEY)
             {
@@ -114,7 +114,7 @@ namespace Converter.NavOnlineInvoicingSystem
             }
             else if (item.Key == PCT_20_VAT_KEY || item.Key == PCT_25_VAT_KEY)
             {
-                analyticsItem.DeductibleVatCollector = flag ? VAT_COLLECTOR_75 : string.Empty;
+                analyticsItem.DeductibleVatCollector = compressedAnalyticsItems ? VAT_COLLECTOR_75 : string.Empty;
             }
             else if (item.Key == PCT_FA_VAT_KEY)
             {
