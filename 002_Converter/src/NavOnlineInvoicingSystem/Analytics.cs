@@ -47,7 +47,7 @@ namespace Converter.NavOnlineInvoicingSystem
         {
             // Cash B sales that go only to the cash journal get no items at all, unless they carry
             // the FA key. AnalyticsItems stays empty and RoundingAmount is not set.
-            if (company.IsCashInvoiceAddToOnlyToCashJournalAccounting && invoice.IsPaymentMethodCash && invoice.SalesType == SalesType.B && !invoice.SummaryByVatRate.ContainsKey("FA"))
+            if (company.IsCashInvoiceAddToOnlyToCashJournalAccounting && invoice.IsPaymentMethodCash && invoice.SalesType == SalesType.B && !invoice.SummaryByVatRate.ContainsKey(PCT_FA_VAT_KEY))
             {
                 return;
             }
@@ -134,7 +134,7 @@ namespace Converter.NavOnlineInvoicingSystem
             {
                 var item = new AnalyticsItem
                 {
-                    VatKey = "0",
+                    VatKey = PCT_0_VAT_KEY,
                     CurrencyCode = invoice.CurrencyCode,
                     ExchangeRate = invoice.ExchangeRate,
                     NetAmount = decimal.Zero,
