@@ -95,11 +95,10 @@ namespace Converter.NavOnlineInvoicingSystem
         {
             DateTime now = DateTime.UtcNow;
             now = DateTime.Parse(now.ToString("yyyy-MM-ddTHH:mm:ss.fffZ"));
-            DateTime today = now.ToUniversalTime();
             return new BasicHeaderType
             {
                 requestId = GenerateRequestId(),
-                timestamp = today,
+                timestamp = now.ToUniversalTime(),
                 requestVersion = RequestVersionType.Item20,
                 headerVersionSpecified = true,
                 headerVersion = HeaderVersionType.Item10
