@@ -137,7 +137,7 @@ namespace WelmeZo.Ujegyke
         {
             get
             {
-                // Values longer than 5 characters are cut from the left end. For example,
+                // Values longer than 5 characters keep their first 5 characters. For example,
                 // "1234567" gives "12345".
                 if (sorszam != null && sorszam.Length > SORSZAM_COLUMN_LENGTH)
                 {

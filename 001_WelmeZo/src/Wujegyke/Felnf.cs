@@ -9,7 +9,7 @@ namespace WelmeZo.Wujegyke
         {
             get
             {
-                // Only the getter trims, so the stored value stays whole. An 45-character text is
+                // Only the getter trims, so the stored value stays whole. A 45-character text is
                 // read back as its first 40 characters, and null stays null.
                 if (szoveg != null && szoveg.Length > 40)
                 {
